@@ -112,10 +112,10 @@ public class UtilityScripts : MonoBehaviour
                 soundIcon.SetActive(false);
             }
 
-            GameObject SoundMask = GetSoundMask();
-            if (SoundMask != null)
+            GameObject soundMask = GetSoundMask();
+            if (soundMask != null)
             {
-                SoundMask.SetActive(false);
+                soundMask.SetActive(false);
             }
 
             return;

@@ -1,0 +1,65 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Host;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>A game played through the host on its own data folder, with what it printed.</summary>
+public sealed class Play
+{
+    public readonly string Folder;
+    public readonly List<string> Log = new List<string>();
+    public GameHost Host { get; private set; }
+
+    public Play(string folder = null)
+    {
+        Folder = folder ?? Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+        Host = new GameHost(Folder, Log.Add);
+    }
+
+    /// <summary>A new start of the game on the same data folder.</summary>
+    public Play Restart()
+    {
+        return new Play(Folder);
+    }
+
+    /// <summary>Runs the commands and returns what they printed.</summary>
+    public List<string> Do(params string[] commands)
+    {
+        int from = Log.Count;
+        foreach (string command in commands)
+            Host.Execute(command);
+        return Log.Skip(from).ToList();
+    }
+
+    public static GameData Data
+    {
+        get { return GameControl.instance.data; }
+    }
+
+    public static string Scene
+    {
+        get { return SceneManager.GetActiveScene().name; }
+    }
+
+    public static GameObject Obj(string name)
+    {
+        return GameHost.Find(name);
+    }
+
+    public static bool Active(string name)
+    {
+        return GameObject.Find(name) != null;
+    }
+
+    public static string Text(string name)
+    {
+        return Obj(name).GetComponent<Text>().text;
+    }
+}
