@@ -25,8 +25,9 @@ namespace Host
             Engine.Log = output;
             Directory.CreateDirectory(dataFolder);
             Application.persistentDataPath = Path.GetFullPath(dataFolder);
+            CultureInfo.CurrentCulture = CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
             foreach (var (path, build) in Scenes.BuildList())
-                Engine.AddScene(path, build);
+                Engine.AddScene(path, () => { build(); Kit.FinishScene(); });
             Kit.MakePrefabs();
             SceneManager.LoadScene(0);
             Settle();

@@ -83,6 +83,8 @@ namespace Host
             return Obj(name, parent).AddComponent<T>();
         }
 
+        static Common building;
+
         /// <summary>The parts every scene holds; the scene's own objects come after them.</summary>
         public static Common Common()
         {
@@ -98,7 +100,24 @@ namespace Host
             utility.MessageWindow = Prefabs.MessageWindow;
             utility.BoyMaterial = Prefabs.BoyMaterial;
             utility.GirlMaterial = Prefabs.GirlMaterial;
-            return new Common { Canvas = canvas.transform, Utility = utility };
+            return building = new Common { Canvas = canvas.transform, Utility = utility };
+        }
+
+        /// <summary>Ends a scene with the narration icon and the sound mask, drawn over the scene's own objects.</summary>
+        public static void FinishScene()
+        {
+            if (building == null)
+                return;
+            Image icon = Picture("SoundIcon", building.Canvas, "Help btn", 470, 340);
+            icon.gameObject.AddComponent<Animator>();
+            icon.gameObject.AddComponent<Button>();
+            Image mask = Picture("SoundMask", building.Canvas);
+            mask.color = new Color(1, 1, 1, 0.5f);
+            var rect = (RectTransform)mask.transform;
+            rect.anchorMin = new Vector2(0, 0);
+            rect.anchorMax = new Vector2(1, 1);
+            mask.gameObject.SetActive(false);
+            building = null;
         }
 
         static GameObject MessageWindow()

@@ -34,9 +34,9 @@ public class ManualScript : MonoBehaviour
 
 	public void GoBack()
 	{
-        // Unloads the active scene, which assumes the manual scene was loaded additively and is
-        // the active one.
-        SceneManager.UnloadSceneAsync(SceneManager.GetActiveScene());
+        // Unloads the manual's own scene, loaded additively over the scene the player came from;
+        // that scene stays loaded and active.
+        SceneManager.UnloadSceneAsync(gameObject.scene);
     }
 
     /// <summary>

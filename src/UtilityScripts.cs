@@ -760,7 +760,7 @@ public class UtilityScripts : MonoBehaviour
                 ResourceItem asset = ResourceDB.GetAsset(name);
                 if (asset != null)
                 {
-                    imageSelected.sprite = (Sprite)Resources.Load(asset.ResourcesPath);
+                    imageSelected.sprite = (Sprite)Resources.Load(asset.ResourcesPath, typeof(Sprite));
                 }
                 else
                 {

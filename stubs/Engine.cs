@@ -204,6 +204,9 @@ namespace StandIn
             MethodInfo method = FindMethod(target.GetType(), methodName, args.Length);
             if (method == null)
                 return false;
+            ParameterInfo[] parameters = method.GetParameters();
+            if (parameters.Length > args.Length)
+                args = args.Concat(parameters.Skip(args.Length).Select(p => p.DefaultValue)).ToArray();
             try
             {
                 method.Invoke(target, args);
@@ -222,8 +225,12 @@ namespace StandIn
                 if (!methods.TryGetValue((type, name + "/" + argCount), out MethodInfo method))
                 {
                     for (Type t = type; t != null && method == null; t = t.BaseType)
-                        method = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                            .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == argCount);
+                    {
+                        var named = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                            .Where(m => m.Name == name).ToList();
+                        method = named.FirstOrDefault(m => m.GetParameters().Length == argCount)
+                            ?? named.FirstOrDefault(m => m.GetParameters().Length > argCount && m.GetParameters().Skip(argCount).All(p => p.IsOptional));
+                    }
                     methods[(type, name + "/" + argCount)] = method;
                 }
                 return method;

@@ -29,6 +29,15 @@ public sealed class Play
         return new Play(Folder);
     }
 
+    /// <summary>A new game from the title screen up to the map, as a player taps through it.</summary>
+    public static Play Begin(string character = "Fata", string level = "Simplu")
+    {
+        var play = new Play();
+        play.Do("click ButtonNewGameOnly", "click Button OK", "click " + character, "click Inainte", "click " + level, "click Inainte");
+        Assert.Equal("Harta", Scene);
+        return play;
+    }
+
     /// <summary>Runs the commands and returns what they printed.</summary>
     public List<string> Do(params string[] commands)
     {
@@ -56,6 +65,11 @@ public sealed class Play
     public static bool Active(string name)
     {
         return GameObject.Find(name) != null;
+    }
+
+    public static Image Image(string name)
+    {
+        return Obj(name).GetComponent<Image>();
     }
 
     public static string Text(string name)
