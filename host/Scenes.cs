@@ -24,9 +24,14 @@ namespace Host
             yield return ("Scenes/Alege Personajul", AlegePersonajul);
             yield return ("Scenes/Alege Nivelul", AlegeNivelul);
             yield return ("Scenes/Harta", Harta);
-            foreach (string path in new[] { "Banca", "Banca Deschidere Cont",
-                "Banca Accesare Credit", "Banca Cont Economii", "Banca Cont Economii Vizualizare", "Banca Extras Cont",
-                "Banca Schimb Valutar", "Magazin", "MagazinPOS" })
+            yield return ("Scenes/Banca", Banca);
+            yield return ("Scenes/Banca Deschidere Cont", BancaDeschidereCont);
+            yield return ("Scenes/Banca Accesare Credit", BancaAccesareCredit);
+            yield return ("Scenes/Banca Cont Economii", BancaContEconomii);
+            yield return ("Scenes/Banca Cont Economii Vizualizare", BancaContEconomiiVizualizare);
+            yield return ("Scenes/Banca Extras Cont", BancaExtrasCont);
+            yield return ("Scenes/Banca Schimb Valutar", BancaSchimbValutar);
+            foreach (string path in new[] { "Magazin", "MagazinPOS" })
                 yield return ("Scenes/" + path, CommonOnly);
             foreach (string gender in new[] { "Fata", "Baiat" })
             {
@@ -172,6 +177,157 @@ namespace Host
             canvas.transform.localScale = new Vector3(Engine.CanvasScale, Engine.CanvasScale, 1);
             var script = Script<ManualScript>("ManualScript", canvas.transform);
             Button("Inapoi Manual", canvas.transform, script, "GoBack").transform.localPosition = new Vector3(-450, 330, 0);
+        }
+    
+        /// <summary>A back button to the named scene, at the top left.</summary>
+        static void Back(Common common, string scene)
+        {
+            Button("Inapoi", common.Canvas, common.Utility, "changeScene", scene).transform.localPosition = new Vector3(-450, 280, 0);
+        }
+
+        /// <summary>The keys 0 to 9, "." and "del", each calling PressButton with its name.</summary>
+        static void Keys(Transform parent, UnityEngine.Object target)
+        {
+            string[] keys = { "1", "2", "3", "4", "5", "6", "7", "8", "9", ".", "0", "del" };
+            for (int i = 0; i < keys.Length; i++)
+                Button(keys[i], parent, target, "PressButton", keys[i]).transform.localPosition = new Vector3(200 + i % 3 * 60, 100 - i / 3 * 60, 0);
+        }
+
+        static GameObject Value(string name, Transform parent, float y)
+        {
+            return Label(name, parent, "", 0, y).gameObject;
+        }
+
+        static void Banca()
+        {
+            Common common = GameScene();
+            var bank = Script<BancaScript>("Banca", common.Canvas);
+            bank.MessageWindow = Prefabs.MessageWindow;
+            bank.CreditButton = Button("CreditButton", common.Canvas, bank, "CreateCredit").gameObject;
+            bank.StatementButton = Button("StatementButton", common.Canvas, common.Utility, "changeScene", "Banca Extras Cont").gameObject;
+            bank.SavingsButton = Button("SavingsButton", common.Canvas, common.Utility, "changeScene", "Banca Cont Economii").gameObject;
+            bank.ExchangeButton = Button("ExchangeButton", common.Canvas, common.Utility, "changeScene", "Banca Schimb Valutar").gameObject;
+            for (int i = 0; i < 4; i++)
+                new[] { bank.CreditButton, bank.StatementButton, bank.SavingsButton, bank.ExchangeButton }[i].transform.localPosition = new Vector3(-300 + i * 200, 0, 0);
+            Back(common, "Harta");
+        }
+
+        static void BancaDeschidereCont()
+        {
+            Common common = GameScene();
+            var open = Script<BancaDeschidereScript>("BancaDeschidere", common.Canvas);
+            open.MessageWindow = Prefabs.MessageWindow;
+            var ron = Button("CurentRON", common.Canvas, open, "DeschideContCurentRON");
+            var eur = Button("CurentEUR", common.Canvas, open, "DeschideContCurentEUR");
+            ron.gameObject.AddComponent<Outline>();
+            eur.gameObject.AddComponent<Outline>();
+            ron.transform.localPosition = new Vector3(-200, 0, 0);
+            eur.transform.localPosition = new Vector3(200, 0, 0);
+            open.RON = Label("RON", ron.transform, "Cont curent RON").gameObject;
+            open.EUR = Label("EUR", eur.transform, "Cont curent EUR").gameObject;
+            open.NextButton = Button("NextButton", common.Canvas, open, "CheckAccounts").gameObject;
+            open.NextButton.transform.localPosition = new Vector3(400, -300, 0);
+        }
+
+        static void BancaAccesareCredit()
+        {
+            Common common = GameScene();
+            var credit = Script<BancaAccesareCreditScript>("BancaAccesareCredit", common.Canvas);
+            credit.MessageWindow = Prefabs.MessageWindow;
+            credit.Suma = Value("Suma", credit.transform, 60);
+            credit.Dobanda = Value("Dobanda", credit.transform, 0);
+            credit.Perioada = Value("Perioada", credit.transform, -60);
+            Back(common, "Banca");
+        }
+
+        static void BancaContEconomii()
+        {
+            Common common = GameScene();
+            var savings = Script<BancaContEconomiiScript>("BancaContEconomii", common.Canvas);
+            savings.MessageWindow = Prefabs.MessageWindow;
+            savings.Suma = Value("Suma", savings.transform, 60);
+            savings.Dobanda = Value("Dobanda", savings.transform, 0);
+            savings.Perioada = Value("Perioada", savings.transform, -60);
+            savings.PerioadaSlider = Picture("PerioadaSlider", savings.transform, null, 0, -120).gameObject.AddComponent<Slider>();
+            savings.PerioadaSlider.minValue = 1;
+            savings.PerioadaSlider.maxValue = 12;
+            savings.PerioadaSlider.wholeNumbers = true;
+            savings.PerioadaSlider.onValueChanged.AddPersistentCall(savings, "ValueChangeCheck");
+            Keys(savings.transform, savings);
+            Button("Depune", savings.transform, savings, "Deposit").transform.localPosition = new Vector3(0, -250, 0);
+            Back(common, "Banca");
+        }
+
+        static void BancaContEconomiiVizualizare()
+        {
+            Common common = GameScene();
+            var view = Script<BancaContEconomiiVizualizareScript>("BancaContEconomiiVizualizare", common.Canvas);
+            view.Dobanda = Value("Dobanda", view.transform, 120);
+            view.Perioada = Value("Perioada", view.transform, 60);
+            view.Depozit = Value("Depozit", view.transform, 0);
+            view.DobandaAcumulata = Value("DobandaAcumulata", view.transform, -60);
+            view.Scadenta = Value("Scadenta", view.transform, -120);
+            Back(common, "Banca");
+        }
+
+        static void BancaExtrasCont()
+        {
+            Common common = GameScene();
+            var statement = Script<BancaExtrasContScript>("BancaExtrasCont", common.Canvas);
+            statement.Title = Value("Title", statement.transform, 250);
+            statement.ArrowLeft = Button("ArrowLeft", statement.transform, statement, "ShowLeft").gameObject;
+            statement.ArrowRight = Button("ArrowRight", statement.transform, statement, "ShowRight").gameObject;
+            statement.ArrowLeft.transform.localPosition = new Vector3(-300, 250, 0);
+            statement.ArrowRight.transform.localPosition = new Vector3(300, 250, 0);
+            foreach (var (name, method, x) in new[] { ("ButtonRON", "ShowRON", -100f), ("ButtonEUR", "ShowEUR", 100f) })
+            {
+                var button = Label(name, statement.transform, name.Substring(6), x, 200).gameObject.AddComponent<Button>();
+                button.onClick.AddPersistentCall(statement, method);
+                button.gameObject.AddComponent<Outline>();
+            }
+            statement.ButtonRON = statement.transform.Find("ButtonRON").gameObject;
+            statement.ButtonEUR = statement.transform.Find("ButtonEUR").gameObject;
+            statement.TexteRON = Obj("TexteRON", statement.transform);
+            statement.TexteEUR = Obj("TexteEUR", statement.transform);
+            int row = 0;
+            GameObject Line(GameObject texts, string name)
+            {
+                return Value(name, texts.transform, 150 - 22 * row++);
+            }
+            statement.SumaSoldInitial = Line(statement.TexteRON, "SumaSoldInitial");
+            statement.SumaProduse = Line(statement.TexteRON, "SumaProduse");
+            statement.SumaStelute = Line(statement.TexteRON, "SumaStelute");
+            statement.SumaMaterial = Line(statement.TexteRON, "SumaMaterial");
+            statement.SumaChirie = Line(statement.TexteRON, "SumaChirie");
+            statement.SumaUtilitati = Line(statement.TexteRON, "SumaUtilitati");
+            statement.SumaMaterialeCuratenie = Line(statement.TexteRON, "SumaMaterialeCuratenie");
+            statement.SumaRambursCredit = Line(statement.TexteRON, "SumaRambursCredit");
+            statement.SumaSalarii = Line(statement.TexteRON, "SumaSalarii");
+            statement.SumaSchimbValutar = Line(statement.TexteRON, "SumaSchimbValutar");
+            statement.SumaContEconomiiPlati = Line(statement.TexteRON, "SumaContEconomiiPlati");
+            statement.SumaContEconomiiIncasari = Line(statement.TexteRON, "SumaContEconomiiIncasari");
+            statement.SumaContEconomiiDobanzi = Line(statement.TexteRON, "SumaContEconomiiDobanzi");
+            statement.SumaAltelePlati = Line(statement.TexteRON, "SumaAltelePlati");
+            statement.SumaAlteleIncasari = Line(statement.TexteRON, "SumaAlteleIncasari");
+            statement.SumaSoldFinal = Line(statement.TexteRON, "SumaSoldFinal");
+            row = 0;
+            statement.SumaSoldInitialEUR = Line(statement.TexteEUR, "SumaSoldInitialEUR");
+            statement.SumaVenituriEUR = Line(statement.TexteEUR, "SumaVenituriEUR");
+            statement.SumaSchimbValutarEUR = Line(statement.TexteEUR, "SumaSchimbValutarEUR");
+            statement.SumaSoldFinalEUR = Line(statement.TexteEUR, "SumaSoldFinalEUR");
+            Back(common, "Banca");
+        }
+
+        static void BancaSchimbValutar()
+        {
+            Common common = GameScene();
+            var exchange = Script<BancaSchimbValutarScript>("BancaSchimbValutar", common.Canvas);
+            exchange.Curs = Value("Curs", exchange.transform, 120);
+            exchange.ValoareEUR = Value("ValoareEUR", exchange.transform, 60);
+            exchange.ValoareRON = Value("ValoareRON", exchange.transform, 0);
+            Keys(exchange.transform, exchange);
+            Button("Schimba", exchange.transform, exchange, "Exchange").transform.localPosition = new Vector3(0, -250, 0);
+            Back(common, "Banca");
         }
     }
 }

@@ -76,8 +76,7 @@ public class MenuTests
         Assert.Equal("Scenes/Fata/Atelier/Atelier", SceneManager.GetActiveScene().path);
         play.Do("scene Harta", "click Magazin");
         Assert.Equal("Magazin", Play.Scene);
-        play.Do("scene Harta", "click Banca");
-        Assert.Equal("Banca", Play.Scene);
+        Assert.Contains("scene: Scenes/Banca", play.Do("scene Harta", "click Banca"));
     }
 
     [Fact]
