@@ -31,8 +31,8 @@ namespace Host
             yield return ("Scenes/Banca Cont Economii Vizualizare", BancaContEconomiiVizualizare);
             yield return ("Scenes/Banca Extras Cont", BancaExtrasCont);
             yield return ("Scenes/Banca Schimb Valutar", BancaSchimbValutar);
-            foreach (string path in new[] { "Magazin", "MagazinPOS" })
-                yield return ("Scenes/" + path, CommonOnly);
+            yield return ("Scenes/Magazin", Magazin);
+            yield return ("Scenes/MagazinPOS", MagazinPOS);
             foreach (string gender in new[] { "Fata", "Baiat" })
             {
                 string atelier = "Scenes/" + gender + "/Atelier/";
@@ -328,6 +328,40 @@ namespace Host
             Keys(exchange.transform, exchange);
             Button("Schimba", exchange.transform, exchange, "Exchange").transform.localPosition = new Vector3(0, -250, 0);
             Back(common, "Banca");
+        }
+    
+        static void Magazin()
+        {
+            Common common = GameScene();
+            var shop = Script<MagazinScript>("Magazin", common.Canvas);
+            shop.BuySellWindow = Prefabs.BuySellWindow;
+            shop.MoneyParticles = Obj("MoneyParticles", shop.transform, 0, 200);
+            shop.MoneyParticles.AddComponent<ParticleSystem>();
+            foreach (var (name, x) in new[] { ("Fata Cumpara", -350f), ("Baiat Vinde", 350f), ("Fata Vinde", 350f), ("Baiat Cumpara", -350f) })
+                Picture(name, shop.transform, null, x, 100);
+            for (int i = 1; i <= 3; i++)
+                Button("Cumpara " + i, shop.transform, shop, "BuyConsumable", i).transform.localPosition = new Vector3(-150 + 150 * (i - 1), -150, 0);
+            Label("Denumire1", shop.transform, GameConfig.NumeConsumabil[0, 0], -150, -200);
+            Label("Denumire2", shop.transform, GameConfig.NumeConsumabil[0, 1], 0, -200);
+            Label("DenumireStoc1", shop.transform, GameConfig.NumeConsumabil[0, 0], -150, -280);
+            Label("DenumireStoc2", shop.transform, GameConfig.NumeConsumabil[0, 1], 0, -280);
+            Back(common, "Harta");
+        }
+
+        static void MagazinPOS()
+        {
+            Common common = GameScene();
+            var pos = Script<MagazinPOSScript>("MagazinPOS", common.Canvas);
+            Picture("POS", pos.transform, null, -200, 0);
+            pos.NextButton = Button("NextButton", pos.transform, pos, "Continue").gameObject;
+            pos.NextButton.transform.localPosition = new Vector3(400, -300, 0);
+            var back = Button("Inapoi", common.Canvas, pos, "Back");
+            back.transform.localPosition = new Vector3(-450, 280, 0);
+            var card = Picture("Card", pos.transform, null, 250, 0).gameObject.AddComponent<DragAndDropCardPOS>();
+            ((RectTransform)card.transform).sizeDelta = new Vector2(200, 120);
+            card.BackButton = back.gameObject;
+            card.NextButton = pos.NextButton;
+            card.Sound = Resources.Load<AudioClip>(ResourceDB.GetAsset("card swipe").ResourcesPath);
         }
     }
 }

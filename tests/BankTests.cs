@@ -11,18 +11,6 @@ public class BankTests
         return GameControl.instance.GetAccount(type, currency);
     }
 
-    /// <summary>From the start to the bank with its current accounts open.</summary>
-    static Play ToBank(string level = "Simplu")
-    {
-        var play = Play.Begin("Fata", level);
-        play.Do("click Button Continue", "click Banca", "click Button Continue", "click CurentRON", "click Button Continue");
-        if (level == "Complex")
-            play.Do("click CurentEUR", "click Button Continue");
-        play.Do("click NextButton");
-        Assert.Equal("Banca", Play.Scene);
-        return play;
-    }
-
     [Fact]
     public void Job12_OpenTheCurrentAccounts()
     {
@@ -58,7 +46,7 @@ public class BankTests
     [Fact]
     public void Job13_TakeACredit()
     {
-        var play = ToBank();
+        var play = Play.ToBank();
         Assert.False(Play.Active("ExchangeButton"));
         play.Do("click CreditButton");
         Assert.Equal(200, Play.Data.Bani);
@@ -82,7 +70,7 @@ public class BankTests
     [Fact]
     public void Job14_SavingsDepositFromTheKeys()
     {
-        var play = ToBank();
+        var play = Play.ToBank();
         play.Do("click CreditButton", "click Button Continue", "click SavingsButton", "click 1", "click 2", "click 3", "click 4", "click 5", "click .", "click 5", "click 6", "click 7");
         Assert.Equal("1234.56", Play.Text("Suma"));
         Assert.Equal(Color.red, Play.Obj("Suma").GetComponent<Text>().color);
@@ -111,7 +99,7 @@ public class BankTests
     [Fact]
     public void Job15_SavingsOverview()
     {
-        var play = ToBank();
+        var play = Play.ToBank();
         play.Do("click SavingsButton", "click Inapoi", "scene Banca Cont Economii Vizualizare");
         Assert.Equal("Banca", Play.Scene);
         play.Do("click SavingsButton", "click 2", "click 0", "slider PerioadaSlider 3", "click Depune", "click Button OK");
@@ -127,7 +115,7 @@ public class BankTests
     [Fact]
     public void Job16_AccountStatement()
     {
-        var play = ToBank();
+        var play = Play.ToBank();
         play.Do("click CreditButton", "click Button Continue");
         Play.Data.Bani = 190;
         Account().records.Add(new Record { soldInitial = 50, materiale = 4, soldFinal = 46 });
@@ -150,7 +138,7 @@ public class BankTests
         play.Do("click ArrowLeft");
         Assert.Equal(GameConfig.ExtrasContTitluUltimaLuna, Play.Text("Title"));
 
-        play = ToBank("Complex");
+        play = Play.ToBank("Fata", "Complex");
         Account(currency: global::Account.CurrencyType.EUR).currentRecord.schimbValutar = 10;
         play.Do("click StatementButton", "click ButtonEUR");
         Assert.False(Play.Active("TexteRON"));
@@ -161,7 +149,7 @@ public class BankTests
     [Fact]
     public void Job17_CurrencyExchange()
     {
-        var play = ToBank("Complex");
+        var play = Play.ToBank("Fata", "Complex");
         Play.Data.BaniEUR = 20;
         play.Do("click ExchangeButton");
         Assert.Equal("1 EUR = 4,50 Lei", Play.Text("Curs"));

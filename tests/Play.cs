@@ -38,6 +38,27 @@ public sealed class Play
         return play;
     }
 
+    /// <summary>From the start to the bank with its current accounts open.</summary>
+    public static Play ToBank(string character = "Fata", string level = "Simplu")
+    {
+        var play = Begin(character, level);
+        play.Do("click Button Continue", "click Banca", "click Button Continue", "click CurentRON", "click Button Continue");
+        if (level == "Complex")
+            play.Do("click CurentEUR", "click Button Continue");
+        play.Do("click NextButton");
+        Assert.Equal("Banca", Scene);
+        return play;
+    }
+
+    /// <summary>From the start to the map with the accounts open and the credit taken.</summary>
+    public static Play Funded(string character = "Fata", string level = "Simplu")
+    {
+        var play = ToBank(character, level);
+        play.Do("click CreditButton", "click Button Continue", "click Inapoi");
+        Assert.Equal(200, Data.Bani);
+        return play;
+    }
+
     /// <summary>Runs the commands and returns what they printed.</summary>
     public List<string> Do(params string[] commands)
     {
