@@ -6,6 +6,7 @@ using StandIn;
 using UnityEngine;
 using UnityEngine.UI;
 using static Host.Kit;
+using Object = UnityEngine.Object;
 
 namespace Host
 {
@@ -36,16 +37,18 @@ namespace Host
             foreach (string gender in new[] { "Fata", "Baiat" })
             {
                 string atelier = "Scenes/" + gender + "/Atelier/";
-                yield return (atelier + "Atelier", CommonOnly);
-                yield return (atelier + "Alege Model", CommonOnly);
-                yield return (atelier + "Alege Material", CommonOnly);
+                bool girl = gender == "Fata";
+                yield return (atelier + "Atelier", () => Atelier(girl));
+                yield return (atelier + "Alege Model", AlegeModel);
+                yield return (atelier + "Alege Material", AlegeMaterial);
                 foreach (string model in Models[gender])
                 {
-                    yield return (atelier + model + "/Sablon", CommonOnly);
-                    yield return (atelier + model + "/Puzzle", CommonOnly);
-                    yield return (atelier + model + "/Accesorii", CommonOnly);
+                    string scenes = atelier + model + "/";
+                    yield return (scenes + "Sablon", () => Sablon(scenes + "Puzzle"));
+                    yield return (scenes + "Puzzle", () => Puzzle(scenes + "Accesorii"));
+                    yield return (scenes + "Accesorii", Accesorii);
                 }
-                yield return (atelier + "Stabilire Pret", CommonOnly);
+                yield return (atelier + "Stabilire Pret", StabilirePret);
             }
             yield return ("Scenes/Exercitii/Grila/Grila", CommonOnly);
             yield return ("Scenes/Exercitii/Ecuatie/Ecuatie", CommonOnly);
@@ -186,7 +189,7 @@ namespace Host
         }
 
         /// <summary>The keys 0 to 9, "." and "del", each calling PressButton with its name.</summary>
-        static void Keys(Transform parent, UnityEngine.Object target)
+        static void Keys(Transform parent, Object target)
         {
             string[] keys = { "1", "2", "3", "4", "5", "6", "7", "8", "9", ".", "0", "del" };
             for (int i = 0; i < keys.Length; i++)
@@ -362,6 +365,140 @@ namespace Host
             card.BackButton = back.gameObject;
             card.NextButton = pos.NextButton;
             card.Sound = Resources.Load<AudioClip>(ResourceDB.GetAsset("card swipe").ResourcesPath);
+        }
+    
+        /// <summary>The names of a model's puzzle parts: `part-1` to `part-3`.</summary>
+        public static readonly string[] Parts = { "1", "2", "3" };
+
+        static Button Next(Common common, Object target, string method, params object[] args)
+        {
+            Button next = Button("Inainte", common.Canvas, target, method, args);
+            next.transform.localPosition = new Vector3(400, -300, 0);
+            return next;
+        }
+
+        static void Atelier(bool girl)
+        {
+            Common common = GameScene();
+            var workshop = Script<AtelierScript>("Atelier", common.Canvas);
+            workshop.MessageWindow = Prefabs.MessageWindow;
+            workshop.utilityScripts = common.Utility;
+            if (girl)
+                workshop.SweingMachine = Button("SweingMachine", workshop.transform, workshop, "SewingMachineClicked").gameObject;
+            else
+                workshop.ToolSet = Button("ToolSet", workshop.transform, workshop, "ToolsClicked").gameObject;
+            var panel = Obj("DetaliiVanzare", workshop.transform, 300, 0);
+            workshop.TotalModel1Valoare = Value("TotalModel1Valoare", panel.transform, 90);
+            workshop.TotalModel2Valoare = Value("TotalModel2Valoare", panel.transform, 60);
+            workshop.TotalModel3Valoare = Value("TotalModel3Valoare", panel.transform, 30);
+            workshop.TotalText = Value("TotalText", panel.transform, 0);
+            workshop.TotalModel1ValoareEUR = Value("TotalModel1ValoareEUR", panel.transform, -30);
+            workshop.TotalModel2ValoareEUR = Value("TotalModel2ValoareEUR", panel.transform, -60);
+            workshop.TotalModel3ValoareEUR = Value("TotalModel3ValoareEUR", panel.transform, -90);
+            workshop.TotalTextEUR = Value("TotalTextEUR", panel.transform, -120);
+            Back(common, "Harta");
+        }
+
+        static void AlegeModel()
+        {
+            Common common = GameScene();
+            Script<AtelierAlegeModelScript>("AlegeModel", common.Canvas);
+            var models = Obj("Modele", common.Canvas);
+            for (int i = 1; i <= 3; i++)
+            {
+                Button("Model" + i, models.transform, common.Utility, "showButtonOutlineByGender").transform.localPosition = new Vector3(-300 + 300 * (i - 1), 50, 0);
+                for (int j = 1; j <= 2; j++)
+                    Label("Model" + i + "Consumabil" + j + "Valoare", common.Canvas, "", -330 + 300 * (i - 1) + 60 * (j - 1), -50);
+            }
+            Next(common, common.Utility, "SetUserPreferenceModel", models);
+        }
+
+        static void AlegeMaterial()
+        {
+            Common common = GameScene();
+            Script<AtelierAlegeMaterialScript>("AlegeMaterial", common.Canvas);
+            var materials = Obj("Materiale", common.Canvas);
+            for (int i = 1; i <= 3; i++)
+            {
+                Picture("Material " + i + " Outline", materials.transform, null, -300 + 300 * (i - 1)).enabled = false;
+                Button("Material " + i, materials.transform, common.Utility, "showMaterialButtonOutline").transform.localPosition = new Vector3(-300 + 300 * (i - 1), 0, 0);
+            }
+            Next(common, common.Utility, "SetUserPreferenceMaterial", materials);
+        }
+
+        /// <summary>The template: eight contour points on a circle around the material.</summary>
+        static void Sablon(string puzzle)
+        {
+            Common common = GameScene();
+            var cut = common.Canvas.gameObject.AddComponent<AtelierDecupeazaSablon>();
+            cut.Material = Picture("Material", common.Canvas).gameObject;
+            cut.Contur = Obj("Contur", common.Canvas);
+            for (int i = 0; i < 8; i++)
+                Picture("Punct " + (i + 1), cut.Contur.transform, null, 150 * (float)Math.Cos(i * Math.PI / 4), 150 * (float)Math.Sin(i * Math.PI / 4));
+            Button("Buton Inainte", common.Canvas, common.Utility, "changeScene", puzzle).transform.localPosition = new Vector3(400, -300, 0);
+        }
+
+        /// <summary>The puzzle: the model's parts in their places, and the table they are laid on.</summary>
+        static void Puzzle(string accessories)
+        {
+            Common common = GameScene();
+            Script<AtelierPuzzleScript>("AtelierPuzzle", common.Canvas);
+            var model = Obj("Model", common.Canvas, 150, 0).AddComponent<ModelPuzzle>();
+            model.table = Picture("Tavita", model.transform, null, -450, 0).gameObject;
+            ((RectTransform)model.table.transform).sizeDelta = new Vector2(150, 450);
+            for (int i = 0; i < Parts.Length; i++)
+                Picture("part-" + Parts[i], model.transform, null, 0, 150 - 150 * i).gameObject.AddComponent<DragAndDrop>();
+            model.buttonNext = Next(common, common.Utility, "changeScene", accessories).gameObject;
+        }
+
+        static void Accesorii()
+        {
+            Common common = GameScene();
+            Script<AtelierAccesoriiScript>("AtelierAccesorii", common.Canvas);
+            var product = Obj("ModelAccesories", common.Canvas, 100, 0).AddComponent<ModelAccesories>();
+            var shape = Picture("Shape", product.transform);
+            for (int i = 0; i < Parts.Length; i++)
+                Picture("part-" + Parts[i], shape.transform, null, 0, 150 - 150 * i);
+            var elements = Obj("Elemente", common.Canvas);
+            product.accessories = elements;
+            for (int i = 1; i <= 3; i++)
+            {
+                var item = Picture("Accesoriu " + i, common.Canvas, "accessory-" + i, -400, 150 - 150 * (i - 1)).gameObject.AddComponent<DragAndDropAccesoriu>();
+                item.shape = shape.gameObject;
+                item.elements = elements;
+            }
+            Next(common, common.Utility, "AlegePretulCorect");
+        }
+
+        static void StabilirePret()
+        {
+            Common common = GameScene();
+            var pricing = common.Canvas.gameObject.AddComponent<StabilirePretScript>();
+            pricing.MessageWindow = Prefabs.MessageWindow;
+            Picture("Shape", common.Canvas, null, -250, 0);
+            string[] costs = { "Materiale Cost", "Accesorii Cost", "Creatie Cost", "Salarii Cost", "Altele Cost" };
+            for (int i = 0; i < costs.Length; i++)
+                Label(costs[i], common.Canvas, "", 100, 200 - 40 * i);
+            var prices = new Dictionary<string, GameObject>();
+            foreach (string currency in new[] { "RON", "EUR" })
+            {
+                prices[currency] = Obj("Pret" + currency, common.Canvas, 200, -100);
+                for (int i = 1; i <= 2; i++)
+                {
+                    var button = Button("Pret " + currency + " " + i + " Button", prices[currency].transform, null, null);
+                    button.transform.localPosition = new Vector3(-100 + 200 * (i - 1), 0, 0);
+                    Label("Pret " + currency + " " + i, button.transform);
+                }
+            }
+            var sellRON = Button("SellRON", common.Canvas, pricing, "SelectRON");
+            sellRON.onClick.AddPersistentCall(common.Utility, "objectActivate", prices["RON"]);
+            sellRON.onClick.AddPersistentCall(common.Utility, "objectDeactivate", prices["EUR"]);
+            var sellEUR = Button("SellEUR", common.Canvas, pricing, "SelectEUR");
+            sellEUR.onClick.AddPersistentCall(common.Utility, "objectActivate", prices["EUR"]);
+            sellEUR.onClick.AddPersistentCall(common.Utility, "objectDeactivate", prices["RON"]);
+            sellRON.transform.localPosition = new Vector3(100, -200, 0);
+            sellEUR.transform.localPosition = new Vector3(300, -200, 0);
+            Button("Buton Inainte", common.Canvas, pricing, "SendToShop").transform.localPosition = new Vector3(400, -300, 0);
         }
     }
 }

@@ -477,7 +477,6 @@ namespace StandIn
             foreach (var pair in map)
                 if (pair.Key is Component from)
                     CopyFields(from, (Component)pair.Value, map);
-            copy.transform.localScale = original.transform.lossyScale;
             copy.transform.position = original.transform.position;
             if (Live(copy) && copy.activeInHierarchy)
                 foreach (GameObject g in Subtree(copy).Where(g => g.activeInHierarchy).ToList())
