@@ -50,9 +50,9 @@ namespace Host
                 }
                 yield return (atelier + "Stabilire Pret", StabilirePret);
             }
-            yield return ("Scenes/Exercitii/Grila/Grila", CommonOnly);
-            yield return ("Scenes/Exercitii/Ecuatie/Ecuatie", CommonOnly);
-            yield return ("Scenes/Exercitii/Ecuatie/Bani", CommonOnly);
+            yield return ("Scenes/Exercitii/Grila/Grila", Grila);
+            yield return ("Scenes/Exercitii/Ecuatie/Ecuatie", Ecuatie);
+            yield return ("Scenes/Exercitii/Ecuatie/Bani", Bani);
             yield return ("Scenes/Game Ended", CommonOnly);
             yield return ("Scenes/Manual", Manual);
         }
@@ -499,6 +499,65 @@ namespace Host
             sellRON.transform.localPosition = new Vector3(100, -200, 0);
             sellEUR.transform.localPosition = new Vector3(300, -200, 0);
             Button("Buton Inainte", common.Canvas, pricing, "SendToShop").transform.localPosition = new Vector3(400, -300, 0);
+        }
+    
+        static void Grila()
+        {
+            Common common = GameScene();
+            Script<ExGrilaScript>("ExGrila", common.Canvas);
+            Label("Intrebare", common.Canvas, "", 0, 250);
+            var grid = Obj("Grila", common.Canvas);
+            grid.AddComponent<VerticalLayoutGroup>();
+            var answers = Obj("Raspunsuri", grid.transform);
+            for (int i = 1; i <= 5; i++)
+            {
+                var row = Label("Raspuns " + i, answers.transform, "", 0, 200 - 70 * i);
+                Label("Marcaj", Button("Button", row.transform, null, null).transform);
+            }
+            Next(common, common.Utility, "changeScenePreviousFromRandomTest");
+        }
+
+        /// <summary>What the two typed exercises share: the answer field, the keys and the validate button.</summary>
+        static InputField Answer(Common common, Object exercise)
+        {
+            var input = Picture("InputField", common.Canvas, null, 0, 100).gameObject.AddComponent<InputField>();
+            Label("Text", input.transform);
+            Keys(common.Canvas, exercise);
+            var validate = Button("Valideaza", common.Canvas, exercise, "ValidateResponse");
+            validate.GetComponent<Image>().sprite = Sprite("Btn Valideaza");
+            validate.transform.localPosition = new Vector3(0, -250, 0);
+            Next(common, common.Utility, "changeScenePreviousFromRandomTest");
+            return input;
+        }
+
+        static void Ecuatie()
+        {
+            Common common = GameScene();
+            var exercise = Script<ExercitiuEcuatie>("ExercitiuEcuatie", common.Canvas);
+            exercise.validateButtonPlay = Sprite("Btn Valideaza");
+            exercise.validateButtonCorrect = Sprite("Btn Valideaza Corect");
+            exercise.validateButtonWrong = Sprite("Btn Valideaza Gresit");
+            Label("Exercitiu", common.Canvas, "", 0, 200);
+            Answer(common, exercise);
+        }
+
+        static void Bani()
+        {
+            Common common = GameScene();
+            var exercise = Script<ExercitiuEcuatieBani>("ExercitiuEcuatieBani", common.Canvas);
+            exercise.validateButtonPlay = Sprite("Btn Valideaza");
+            exercise.validateButtonCorrect = Sprite("Btn Valideaza Corect");
+            exercise.validateButtonWrong = Sprite("Btn Valideaza Gresit");
+            var money = Obj("Bani", common.Canvas, -250, 150);
+            exercise.bancnota1 = Picture("bancnota1", money.transform, null, -100, 60).gameObject;
+            exercise.bancnota2 = Picture("bancnota2", money.transform, null, 100, 60).gameObject;
+            exercise.bancnota3 = Picture("bancnota3", money.transform, null, -100, -60).gameObject;
+            exercise.bancnota4 = Picture("bancnota4", money.transform, null, 100, -60).gameObject;
+            exercise.moneda1 = Picture("moneda1", money.transform, null, -100, 0).gameObject;
+            exercise.moneda2 = Picture("moneda2", money.transform, null, 0, 0).gameObject;
+            exercise.moneda3 = Picture("moneda3", money.transform, null, 100, 0).gameObject;
+            exercise.moneda4 = Picture("moneda4", money.transform, null, 0, -100).gameObject;
+            Answer(common, exercise).onValueChanged.AddPersistentCall(exercise, "ResponseValueChanged");
         }
     }
 }
