@@ -53,13 +53,8 @@ namespace Host
             yield return ("Scenes/Exercitii/Grila/Grila", Grila);
             yield return ("Scenes/Exercitii/Ecuatie/Ecuatie", Ecuatie);
             yield return ("Scenes/Exercitii/Ecuatie/Bani", Bani);
-            yield return ("Scenes/Game Ended", CommonOnly);
+            yield return ("Scenes/Game Ended", GameEnded);
             yield return ("Scenes/Manual", Manual);
-        }
-
-        static void CommonOnly()
-        {
-            GameScene();
         }
 
         /// <summary>The common parts and the HUD, as every game scene after the level choice has.</summary>
@@ -558,6 +553,21 @@ namespace Host
             exercise.moneda3 = Picture("moneda3", money.transform, null, 100, 0).gameObject;
             exercise.moneda4 = Picture("moneda4", money.transform, null, 0, -100).gameObject;
             Answer(common, exercise).onValueChanged.AddPersistentCall(exercise, "ResponseValueChanged");
+        }
+    
+        static void GameEnded()
+        {
+            Common common = Common();
+            var end = Script<GameEndedScript>("GameEnded", common.Canvas);
+            end.ContRONSuma = Value("ContRONSuma", end.transform, 200);
+            end.ContEUR = Label("ContEUR", end.transform, "Cont EUR", -150, 150).gameObject;
+            end.ContEURSuma = Value("ContEURSuma", end.transform, 150);
+            end.DepozitSuma = Value("DepozitSuma", end.transform, 100);
+            end.ProduseSuma = Value("ProduseSuma", end.transform, 50);
+            end.ExercitiiCorecteSuma = Value("ExercitiiCorecteSuma", end.transform, 0);
+            end.ExercitiiGresiteSuma = Value("ExercitiiGresiteSuma", end.transform, -50);
+            Button("JocNou", end.transform, end, "StartNewGame").transform.localPosition = new Vector3(-150, -250, 0);
+            Button("Continua", end.transform, end, "ContinueGame").transform.localPosition = new Vector3(150, -250, 0);
         }
     }
 }

@@ -383,14 +383,15 @@ public class GameControl : MonoBehaviour
     }
 
     /// <summary>
-    /// Each month charges the full amount plus interest, split into 12. Example: 1200 at 10 gives
-    /// 1200 × 1.1 / 12 = 110. The Credit months value is not used here.
+    /// Each month charges the full amount plus interest, split into 12. The interest is kept as a
+    /// fraction. Example: 1200 at 0.1 gives 1200 × 1.1 / 12 = 110. The Credit months value is not
+    /// used here.
     /// </summary>
     private void PayCredit()
     {
         if (data.Credit != null)
         {
-            decimal creditLunar = data.Credit.amount * (1 + data.Credit.interest / 100) / 12;
+            decimal creditLunar = data.Credit.amount * (1 + data.Credit.interest) / 12;
             data.Bani -= creditLunar;
 
             // update in account
@@ -404,9 +405,9 @@ public class GameControl : MonoBehaviour
     }
 
     /// <summary>
-    /// Closes the month on every account. Each account's final balance is the RON wallet, even for
-    /// EUR and savings accounts. After 12 records no new record is started and the last one stays
-    /// current.
+    /// Closes the month on every account. The EUR account's final balance is the EUR wallet; every
+    /// other account's, savings included, is the RON wallet. After 12 records no new record is
+    /// started and the last one stays current.
     /// </summary>
     private void CalculateExtras()
     {
@@ -422,7 +423,7 @@ public class GameControl : MonoBehaviour
                 account.currentRecord = new Record();
 
             // initialize current record
-            decimal actualSold = data.Bani;
+            decimal actualSold = account.currency == Account.CurrencyType.EUR ? data.BaniEUR : data.Bani;
             account.currentRecord.soldFinal = actualSold;
             account.records.Add(account.currentRecord);
 

@@ -75,7 +75,7 @@ public class Record
 }
 
 /// <summary>
-/// Amount and interest are in percent; PayCredit charges amount × (1 + interest/100) / 12 every
+/// Interest is a fraction (0.07 is 7 %); PayCredit charges amount × (1 + interest) / 12 every
 /// month.
 /// </summary>
 [Serializable]
