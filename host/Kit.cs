@@ -120,12 +120,19 @@ namespace Host
             building = null;
         }
 
+        /// <summary>A window prefab: its script, and an Animator whose Hide clip ends in WindowHidden.</summary>
+        static T Window<T>(string name) where T : Component
+        {
+            var window = Obj(name, null);
+            window.AddComponent<Image>();
+            window.AddComponent<Animator>().AddAnimationEvent("Hide", "WindowHidden");
+            return window.AddComponent<T>();
+        }
+
         static GameObject MessageWindow()
         {
-            var window = Obj("MessageWindow", null);
-            window.AddComponent<Image>();
-            var script = window.AddComponent<MessageWindowScript>();
-            window.AddComponent<Animator>().AddAnimationEvent("Hide", "WindowHidden");
+            var script = Window<MessageWindowScript>("MessageWindow");
+            var window = script.gameObject;
             Label("Message", window.transform, "", 0, 60);
             Button("Button OK", window.transform, script, "ButtonOK").transform.localPosition = new Vector3(-120, -100, 0);
             Button("Button Cancel", window.transform, script, "ButtonCancel").transform.localPosition = new Vector3(120, -100, 0);
@@ -135,10 +142,8 @@ namespace Host
 
         static GameObject BuySellWindow()
         {
-            var window = Obj("BuySellWindow", null);
-            window.AddComponent<Image>();
-            var script = window.AddComponent<BuySellWindowScript>();
-            window.AddComponent<Animator>().AddAnimationEvent("Hide", "WindowHidden");
+            var script = Window<BuySellWindowScript>("BuySellWindow");
+            var window = script.gameObject;
             Label("Message", window.transform, "", 0, 150);
             Picture("Product", window.transform, null, 0, 60);
             Label("Quantity", window.transform, "0", 0, -20);

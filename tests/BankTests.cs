@@ -6,11 +6,6 @@ using Xunit;
 
 public class BankTests
 {
-    static Account Account(Account.AccountType type = global::Account.AccountType.Current, Account.CurrencyType currency = global::Account.CurrencyType.RON)
-    {
-        return GameControl.instance.GetAccount(type, currency);
-    }
-
     [Fact]
     public void Job12_OpenTheCurrentAccounts()
     {
@@ -22,7 +17,7 @@ public class BankTests
         Assert.False(Play.Active("NextButton"));
         var heard = play.Do("click Button Continue", "click CurentRON", "wait 1");
         Assert.Contains("sound: 20 felicitari (volume 1)", heard);
-        Account ron = Account();
+        Account ron = Play.Account();
         Assert.Matches(new Regex(@"^RO42 BUCU \d{4} \d{4} \d{4} 1RON$"), ron.iban);
         Assert.Equal(50, ron.amount);
         Assert.Equal(GameConfig.SelectedTextOutlineColorGirl, Play.Obj("CurentRON").GetComponent<Outline>().effectColor);
@@ -35,7 +30,7 @@ public class BankTests
         play.Do("click Button Continue", "click Banca");
         Assert.Equal(GameConfig.BankInitialOpenAccountsTextComplex, Play.Text("Message"));
         play.Do("click Button Continue", "click CurentEUR", "click Button Continue");
-        Assert.EndsWith(" 3EUR", Account(currency: global::Account.CurrencyType.EUR).iban);
+        Assert.EndsWith(" 3EUR", Play.Account(currency: global::Account.CurrencyType.EUR).iban);
         play.Do("click NextButton");
         Assert.Equal("Banca Deschidere Cont", Play.Scene);
         Assert.Equal(GameConfig.BankInitialOpenAccountsTextComplex, Play.Text("Message"));
@@ -50,8 +45,8 @@ public class BankTests
         Assert.False(Play.Active("ExchangeButton"));
         play.Do("click CreditButton");
         Assert.Equal(200, Play.Data.Bani);
-        Assert.Equal(200, Account().currentRecord.soldInitial);
-        Assert.Equal(200, Account().currentRecord.soldFinal);
+        Assert.Equal(200, Play.Account().currentRecord.soldInitial);
+        Assert.Equal(200, Play.Account().currentRecord.soldFinal);
         Assert.Equal("Poti accesa un credit de\r\n150,00 Lei cu\r\ndobandǎ de 7,00%\r\npe o perioadǎ de 12 luni", Play.Text("Message"));
         play.Do("click Button Continue");
         Assert.Equal("Credit Detalii", Play.Image("CreditButton").sprite.name);
@@ -86,11 +81,11 @@ public class BankTests
         play.Do("click Depune");
         Assert.Equal("Creezi un Depozit Tu Decizi\r\npentru 100,00 Lei\r\npe 3 luni\r\ncu dobandă 0,75 %?", Play.Text("Message"));
         play.Do("click Button OK");
-        Account savings = Account(global::Account.AccountType.Economii);
+        Account savings = Play.Account(global::Account.AccountType.Economii);
         Assert.Equal((100m, 0.75m, 3, 0, 3), (savings.amount, savings.interest, savings.noMonths, savings.openMonth, savings.closeMonth));
         Assert.Equal(100, Play.Data.Bani);
-        Assert.Equal(100, Account().currentRecord.economii);
-        Assert.Equal(100, Account().currentRecord.soldFinal);
+        Assert.Equal(100, Play.Account().currentRecord.economii);
+        Assert.Equal(100, Play.Account().currentRecord.soldFinal);
         Assert.Equal("Banca Cont Economii Vizualizare", Play.Scene);
         play.Do("click Inapoi", "click SavingsButton");
         Assert.Equal("Banca Cont Economii Vizualizare", Play.Scene);
@@ -118,8 +113,8 @@ public class BankTests
         var play = Play.ToBank();
         play.Do("click CreditButton", "click Button Continue");
         Play.Data.Bani = 190;
-        Account().records.Add(new Record { soldInitial = 50, materiale = 4, soldFinal = 46 });
-        Account().records.Add(new Record { soldInitial = 46, materiale = 6, produse = 20, soldFinal = 60 });
+        Play.Account().records.Add(new Record { soldInitial = 50, materiale = 4, soldFinal = 46 });
+        Play.Account().records.Add(new Record { soldInitial = 46, materiale = 6, produse = 20, soldFinal = 60 });
         play.Do("click StatementButton");
         Assert.Equal(GameConfig.ExtrasContTitluUltimaLuna, Play.Text("Title"));
         Assert.Equal("200,00", Play.Text("SumaSoldInitial"));
@@ -139,7 +134,7 @@ public class BankTests
         Assert.Equal(GameConfig.ExtrasContTitluUltimaLuna, Play.Text("Title"));
 
         play = Play.ToBank("Fata", "Complex");
-        Account(currency: global::Account.CurrencyType.EUR).currentRecord.schimbValutar = 10;
+        Play.Account(currency: global::Account.CurrencyType.EUR).currentRecord.schimbValutar = 10;
         play.Do("click StatementButton", "click ButtonEUR");
         Assert.False(Play.Active("TexteRON"));
         Assert.Equal("10,00", Play.Text("SumaSchimbValutarEUR"));
@@ -158,8 +153,8 @@ public class BankTests
         play.Do("click Schimba");
         Assert.Equal(10, Play.Data.BaniEUR);
         Assert.Equal(95, Play.Data.Bani);
-        Assert.Equal(45, Account().currentRecord.schimbValutar);
-        Assert.Equal(10, Account(currency: global::Account.CurrencyType.EUR).currentRecord.schimbValutar);
+        Assert.Equal(45, Play.Account().currentRecord.schimbValutar);
+        Assert.Equal(10, Play.Account(currency: global::Account.CurrencyType.EUR).currentRecord.schimbValutar);
         Assert.Equal("", Play.Text("ValoareEUR"));
 
         play.Do("click 1", "click 1");

@@ -129,7 +129,7 @@ public class ExerciseTests
         Assert.Equal(60, Play.Data.Bani);
         Assert.Equal(0, Play.Data.Stele);
         Assert.Equal("0/10", Play.Text("Numar Stele"));
-        Assert.Equal(10, GameControl.instance.GetAccount(Account.AccountType.Current, Account.CurrencyType.RON).currentRecord.stelute);
+        Assert.Equal(10, Play.Account().currentRecord.stelute);
         play.Restart();
         Assert.Equal(60, Play.Data.Bani);
     }

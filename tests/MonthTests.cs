@@ -4,11 +4,6 @@ using Xunit;
 
 public class MonthTests
 {
-    static Account Account(Account.AccountType type = global::Account.AccountType.Current, Account.CurrencyType currency = global::Account.CurrencyType.RON)
-    {
-        return GameControl.instance.GetAccount(type, currency);
-    }
-
     /// <summary>The game was last played yesterday: the next scene load is a new day.</summary>
     static void Yesterday()
     {
@@ -27,17 +22,17 @@ public class MonthTests
 
         play = play.Restart();
         Assert.Equal(1, Play.Data.Luni);
-        Assert.Null(Account(global::Account.AccountType.Economii));
+        Assert.Null(Play.Account(global::Account.AccountType.Economii));
         Assert.Equal(92 + 100.75m - 4 - 13.375m, Play.Data.Bani);
-        Record month = Account().records.Single();
+        Record month = Play.Account().records.Single();
         Assert.Equal((0.75m, 0m, 4m, 13.375m), (month.dobanzi, month.economii, month.chirie, month.rataCredit));
         Assert.Equal(Play.Data.Bani, month.soldFinal);
-        Assert.Equal(Play.Data.Bani, Account().currentRecord.soldInitial);
+        Assert.Equal(Play.Data.Bani, Play.Account().currentRecord.soldInitial);
 
         Yesterday();
         play.Do("click ButtonContinueGame");
         Assert.Equal(2, Play.Data.Luni);
-        Assert.Equal(2, Account().records.Count);
+        Assert.Equal(2, Play.Account().records.Count);
 
         Play.Data.Luni = 11;
         Yesterday();
@@ -51,10 +46,10 @@ public class MonthTests
         Play.Data.BaniEUR = 20;
         Yesterday();
         play.Do("scene Harta");
-        Account eur = Account(currency: global::Account.CurrencyType.EUR);
+        Account eur = Play.Account(currency: global::Account.CurrencyType.EUR);
         Assert.Equal(20, eur.records.Single().soldFinal);
         Assert.Equal(20, eur.currentRecord.soldInitial);
-        Assert.Equal(50, Account().records.Single().soldFinal);
+        Assert.Equal(50, Play.Account().records.Single().soldFinal);
     }
 
     [Fact]

@@ -78,6 +78,11 @@ public sealed class Play
         get { return SceneManager.GetActiveScene().name; }
     }
 
+    public static Account Account(Account.AccountType type = global::Account.AccountType.Current, Account.CurrencyType currency = global::Account.CurrencyType.RON)
+    {
+        return GameControl.instance.GetAccount(type, currency);
+    }
+
     public static GameObject Obj(string name)
     {
         return GameHost.Find(name);

@@ -46,7 +46,7 @@ public class ShopTests
         Assert.Equal("Magazin", Play.Scene);
         Assert.Equal(3, Play.Data.TotalAccesorii);
         Assert.Equal(197, Play.Data.Bani);
-        Account ron = GameControl.instance.GetAccount(Account.AccountType.Current, Account.CurrencyType.RON);
+        Account ron = Play.Account();
         Assert.Equal(3, ron.currentRecord.materiale);
         Assert.Equal(197, ron.currentRecord.soldFinal);
         Assert.Equal("3", Play.Text("TotalAccesoriiValoare"));

@@ -6,11 +6,6 @@ using Xunit;
 
 public class WorkshopTests
 {
-    static Account Ron
-    {
-        get { return GameControl.instance.GetAccount(Account.AccountType.Current, Account.CurrencyType.RON); }
-    }
-
     static string At(Vector3 world)
     {
         Vector3 p = Camera.main.WorldToScreenPoint(world);
@@ -96,11 +91,11 @@ public class WorkshopTests
         Assert.Equal(Color.black, Play.Image("SweingMachine").color);
         Assert.Contains("sound: 06 pentru a crea un produs nou (volume 1)", play.Do("click Button Continue", "wait 1"));
         Assert.Equal(179, Play.Data.Bani);
-        Assert.Equal(4, Ron.currentRecord.chirie);
+        Assert.Equal(4, Play.Account().currentRecord.chirie);
         Assert.True(Play.Data.isRentPaid);
         play.Do("click SweingMachine");
         Assert.Equal(175, Play.Data.Bani);
-        Assert.Equal(4, Ron.currentRecord.curatenie);
+        Assert.Equal(4, Play.Account().currentRecord.curatenie);
         Assert.Equal(GameConfig.SewingMachineBuyingText, Play.Text("Message"));
         Assert.Equal(Color.white, Play.Image("SweingMachine").color);
 
@@ -257,7 +252,7 @@ public class WorkshopTests
         Thing sold = Play.Data.ProductsSold.Single();
         Assert.Equal((27m, 32m, true, GameConfig.PriceLevel.CORRECT), (sold.cost, sold.price, sold.isRON, sold.priceLevel));
         Assert.Equal(207, Play.Data.Bani);
-        Assert.Equal(32, Ron.currentRecord.produse);
+        Assert.Equal(32, Play.Account().currentRecord.produse);
         Assert.Null(Play.Data.CurrentThing);
         Assert.Equal("Ai facut profit de 5 Lei", Play.Text("Message"));
         Assert.Contains("covered by InteractionMask", play.Do("click BtnSettings").Last());
