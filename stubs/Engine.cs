@@ -305,22 +305,9 @@ namespace StandIn
                 catch (Exception e) { LogException(e); return; }
                 if (!more)
                     return;
-                if (routine.Current is WaitForSeconds wait)
-                    Schedule(owner, wait.seconds, Step);
-                else if (routine.Current is IEnumerator nested)
-                    StartCoroutine(owner, Chain(nested, routine));
-                else
-                    Schedule(owner, 0, Step);
+                Schedule(owner, routine.Current is WaitForSeconds wait ? wait.seconds : 0, Step);
             }
             Step();
-        }
-
-        static IEnumerator Chain(IEnumerator first, IEnumerator then)
-        {
-            while (first.MoveNext())
-                yield return first.Current;
-            while (then.MoveNext())
-                yield return then.Current;
         }
 
         /// <summary>Sends a message to every component of the object at the next frame (an animation event).</summary>
@@ -412,7 +399,7 @@ namespace StandIn
             get
             {
                 return sceneQueue.Count > 0 || destroyQueue.Count > 0
-                    || timers.Any(t => t.due <= Time && t.frame < frame + 1)
+                    || timers.Any(t => t.due <= Time)
                     || Behaviours().Any(b => !b.started);
             }
         }
