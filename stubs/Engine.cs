@@ -23,7 +23,13 @@ namespace StandIn
 
         public string name
         {
-            get { return path.Substring(path.LastIndexOf('/') + 1); }
+            get { return LastPart(path); }
+        }
+
+        /// <summary>The last part of a scene path: a scene's name.</summary>
+        public static string LastPart(string path)
+        {
+            return path.Substring(path.LastIndexOf('/') + 1);
         }
     }
 
@@ -49,7 +55,7 @@ namespace StandIn
         static readonly List<Action> sceneQueue = new List<Action>();
         static readonly List<Timer> timers = new List<Timer>();
         static long frame;
-        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+        static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 
         public static float Time { get; private set; }
         public static bool QuitRequested { get; private set; }
@@ -198,12 +204,12 @@ namespace StandIn
             if (b.enabled) Wake(b); else Sleep(b);
         }
 
-        /// <summary>Calls a method by name, public or not, as Unity's messages do; false when absent.</summary>
-        public static bool Send(Object target, string methodName, params object[] args)
+        /// <summary>Calls a method by name, public or not, as Unity's messages do; nothing when absent.</summary>
+        public static void Send(Object target, string methodName, params object[] args)
         {
             MethodInfo method = FindMethod(target.GetType(), methodName, args.Length);
             if (method == null)
-                return false;
+                return;
             ParameterInfo[] parameters = method.GetParameters();
             if (parameters.Length > args.Length)
                 args = args.Concat(parameters.Skip(args.Length).Select(p => p.DefaultValue)).ToArray();
@@ -215,26 +221,22 @@ namespace StandIn
             {
                 LogException(e.InnerException);
             }
-            return true;
         }
 
         internal static MethodInfo FindMethod(Type type, string name, int argCount)
         {
-            lock (methods)
+            if (!methods.TryGetValue((type, name, argCount), out MethodInfo method))
             {
-                if (!methods.TryGetValue((type, name + "/" + argCount), out MethodInfo method))
+                for (Type t = type; t != null && method == null; t = t.BaseType)
                 {
-                    for (Type t = type; t != null && method == null; t = t.BaseType)
-                    {
-                        var named = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                            .Where(m => m.Name == name).ToList();
-                        method = named.FirstOrDefault(m => m.GetParameters().Length == argCount)
-                            ?? named.FirstOrDefault(m => m.GetParameters().Length > argCount && m.GetParameters().Skip(argCount).All(p => p.IsOptional));
-                    }
-                    methods[(type, name + "/" + argCount)] = method;
+                    var named = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                        .Where(m => m.Name == name).ToList();
+                    method = named.FirstOrDefault(m => m.GetParameters().Length == argCount)
+                        ?? named.FirstOrDefault(m => m.GetParameters().Length > argCount && m.GetParameters().Skip(argCount).All(p => p.IsOptional));
                 }
-                return method;
+                methods[(type, name, argCount)] = method;
             }
+            return method;
         }
 
         public static void LogException(Exception e)
@@ -331,7 +333,7 @@ namespace StandIn
             for (int i = 0; i < buildList.Count; i++)
             {
                 string path = buildList[i].path;
-                if (path == nameOrPath || path.Substring(path.LastIndexOf('/') + 1) == nameOrPath)
+                if (path == nameOrPath || SceneData.LastPart(path) == nameOrPath)
                     return i;
             }
             return -1;

@@ -239,11 +239,6 @@ namespace UnityEngine
                 Engine.EnabledChanged(this);
             }
         }
-
-        public bool isActiveAndEnabled
-        {
-            get { return enabledValue && gameObject.activeInHierarchy; }
-        }
     }
 
     public class MonoBehaviour : Behaviour

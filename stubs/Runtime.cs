@@ -114,17 +114,15 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1;
         public bool loop { get; set; }
-        public bool isPlaying { get; private set; }
 
         public void Play()
         {
-            isPlaying = true;
             Engine.Log(string.Format(CultureInfo.InvariantCulture, "sound: {0} (volume {1}{2})", clip ? clip.name : "none", volume, loop ? ", loop" : ""));
         }
 
+        /// <summary>No sound card: nothing is playing, so there is nothing to stop.</summary>
         public void Stop()
         {
-            isPlaying = false;
         }
 
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
