@@ -85,13 +85,20 @@ namespace Host
 
         static Common building;
 
-        /// <summary>The parts every scene holds; the scene's own objects come after them.</summary>
-        public static Common Common()
+        /// <summary>A screen-sized Canvas, scaled so that the scripts' world distances fit.</summary>
+        public static Transform Canvas(string name)
         {
-            var canvas = Obj("Canvas", null);
+            var canvas = Obj(name, null);
             canvas.AddComponent<Canvas>();
             canvas.transform.localScale = new Vector3(Engine.CanvasScale, Engine.CanvasScale, 1);
             ((RectTransform)canvas.transform).sizeDelta = new Vector2(Engine.ScreenWidth, Engine.ScreenHeight);
+            return canvas.transform;
+        }
+
+        /// <summary>The parts every scene holds; the scene's own objects come after them.</summary>
+        public static Common Common()
+        {
+            Transform canvas = Canvas("Canvas");
             Script<EventSystem>("EventSystem");
             var control = Script<GameControl>("GameControl");
             control.gameObject.AddComponent<AudioSource>();
@@ -100,7 +107,7 @@ namespace Host
             utility.MessageWindow = Prefabs.MessageWindow;
             utility.BoyMaterial = Prefabs.BoyMaterial;
             utility.GirlMaterial = Prefabs.GirlMaterial;
-            return building = new Common { Canvas = canvas.transform, Utility = utility };
+            return building = new Common { Canvas = canvas, Utility = utility };
         }
 
         /// <summary>Ends a scene with the narration icon and the sound mask, drawn over the scene's own objects.</summary>

@@ -170,11 +170,9 @@ namespace Host
         /// <summary>Opened additively over a game scene: only its own objects.</summary>
         static void Manual()
         {
-            var canvas = Obj("ManualCanvas", null);
-            canvas.AddComponent<Canvas>();
-            canvas.transform.localScale = new Vector3(Engine.CanvasScale, Engine.CanvasScale, 1);
-            var script = Script<ManualScript>("ManualScript", canvas.transform);
-            Button("Inapoi Manual", canvas.transform, script, "GoBack").transform.localPosition = new Vector3(-450, 330, 0);
+            Transform canvas = Canvas("ManualCanvas");
+            var script = Script<ManualScript>("ManualScript", canvas);
+            Button("Inapoi Manual", canvas, script, "GoBack").transform.localPosition = new Vector3(-450, 330, 0);
         }
     
         /// <summary>A back button to the named scene, at the top left.</summary>
