@@ -58,8 +58,8 @@ public class InterfaceScript : MonoBehaviour
 	Image timp;
 
     /// <summary>
-    /// Position in soundArray of the clip currently narrated; reset to zero only when the manual
-    /// screen opens.
+    /// Position in soundArray of the clip currently narrated; reset to zero when the manual
+    /// screen opens and when the coin story starts.
     /// </summary>
     int playIndex;
 
@@ -440,11 +440,12 @@ public class InterfaceScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Stops any clip in progress and plays the coin story from the current playIndex, which is not
-    /// reset here.
+    /// Stops any clip in progress, drops the pending calls of the earlier chain and plays the coin
+    /// story from its first clip.
     /// </summary>
     public void PlayPovesteaMonedei()
     {
+        CancelInvoke();
         if( audioSource != null )
         {
             audioSource.Stop();
@@ -452,6 +453,7 @@ public class InterfaceScript : MonoBehaviour
         }
 
         soundArray = povesteaMonedei;
+        playIndex = 0;
         PlayManualSound();
     }
 
@@ -460,6 +462,7 @@ public class InterfaceScript : MonoBehaviour
         if (ManualScreen != null)
         {
             soundPlaying = false;
+            CancelInvoke();
 
             if( audioSource != null )
             {
@@ -517,7 +520,7 @@ public class InterfaceScript : MonoBehaviour
         Debug.LogWarning("Play " + soundName);
         audioSource.Play();
         // The finish is timed by clip length, so a scheduled call still fires after Stop;
-        // soundPlaying is what stops it.
+        // closing the manual or restarting the story cancels it.
         Invoke("ManualSoundFinished", soundClip.length);
     }
 

@@ -46,6 +46,7 @@ namespace StandIn
             public float due;
             public long frame;
             public Action action;
+            public bool invoke;
         }
 
         static readonly List<(string path, Action build)> buildList = new List<(string, Action)>();
@@ -293,9 +294,14 @@ namespace StandIn
             c.destroyed = true;
         }
 
-        internal static void Schedule(MonoBehaviour owner, float delay, Action action)
+        internal static void Schedule(MonoBehaviour owner, float delay, Action action, bool invoke = false)
         {
-            timers.Add(new Timer { owner = owner, due = Time + Math.Max(0, delay), frame = frame, action = action });
+            timers.Add(new Timer { owner = owner, due = Time + Math.Max(0, delay), frame = frame, action = action, invoke = invoke });
+        }
+
+        internal static void CancelInvoke(MonoBehaviour owner)
+        {
+            timers.RemoveAll(t => t.owner == owner && t.invoke);
         }
 
         internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine)

@@ -245,7 +245,12 @@ namespace UnityEngine
     {
         public void Invoke(string methodName, float time)
         {
-            Engine.Schedule(this, time, () => Engine.Send(this, methodName));
+            Engine.Schedule(this, time, () => Engine.Send(this, methodName), true);
+        }
+
+        public void CancelInvoke()
+        {
+            Engine.CancelInvoke(this);
         }
 
         public Coroutine StartCoroutine(IEnumerator routine)

@@ -159,8 +159,11 @@ public class MenuTests
         Assert.Equal(10, heard.Count);
         Assert.StartsWith("sound: simpla 03 prin troc", heard[0]);
         Assert.StartsWith("sound: simpla 11 monedele si bancnotele se folosesc pentru", heard[9]);
-        play.Do("click InchideManual");
+        heard = play.Do("click PovesteaMonedei", "wait 2.5", "click PovesteaMonedei", "wait 30").Where(l => l.StartsWith("sound: ")).ToList();
+        Assert.Equal(new[] { 1, 2, 3, 1, 2, 3, 4, 5 }.Select(i => "sound: povestea monedei " + i + " (volume 1)"), heard);
+        play.Do("click PovesteaMonedei", "wait 1.5", "click InchideManual");
         Assert.False(Play.Active("ManualScreen"));
+        Assert.DoesNotContain(play.Do("wait 10"), l => l.StartsWith("sound: "));
 
         heard = play.Do("click BtnManual", "wait 1.5").Where(l => l.StartsWith("sound: ")).ToList();
         Assert.Equal(new[] { "sound: simpla 03 prin troc (volume 1)", "sound: simpla 04 banii se cistiga prin munca (volume 1)" }, heard);
@@ -176,6 +179,9 @@ public class MenuTests
         heard = play.Do("click PovesteaMonedei", "wait 30").Where(l => l.StartsWith("sound: ")).ToList();
         Assert.Equal(5, heard.Count);
         Assert.StartsWith("sound: povestea monedei 5", heard[4]);
+        heard = play.Do("click PovesteaMonedei", "wait 30").Where(l => l.StartsWith("sound: ")).ToList();
+        Assert.Equal(5, heard.Count);
+        Assert.StartsWith("sound: povestea monedei 1", heard[0]);
     }
 
     [Fact]
