@@ -57,11 +57,12 @@ namespace Host
             yield return ("Scenes/Manual", Manual);
         }
 
-        /// <summary>The common parts and the HUD, as every game scene after the level choice has.</summary>
-        static Common GameScene()
+        /// <summary>The common parts and the HUD, as every game scene after the level choice has; the
+        /// exercise scenes pass false so that their exercises button keeps the way back.</summary>
+        static Common GameScene(bool readLastScene = true)
         {
             Common common = Common();
-            Hud(common);
+            Hud(common, readLastScene);
             return common;
         }
 
@@ -125,7 +126,7 @@ namespace Host
         }
 
         /// <summary>The HUD `Interfata` with its settings and manual screens and the 10 lei banknote.</summary>
-        static void Hud(Common common)
+        static void Hud(Common common, bool readLastScene)
         {
             var hud = Obj("Interfata", common.Canvas, 0, 340);
             var script = hud.AddComponent<InterfaceScript>();
@@ -141,7 +142,7 @@ namespace Host
             Button("Manual", hud.transform, script, "ShowManualScreen").transform.localPosition = new Vector3(-450, -620, 0);
             Button("BtnSettings", hud.transform, script, "ShowSettings").transform.localPosition = new Vector3(220, 0, 0);
             Button("BtnManual", hud.transform, script, "ShowManual").transform.localPosition = new Vector3(280, 0, 0);
-            Button("BtnExercitii", hud.transform, common.Utility, "ChooseRandomTest").transform.localPosition = new Vector3(340, 0, 0);
+            Button("BtnExercitii", hud.transform, common.Utility, "ChooseRandomTest", readLastScene).transform.localPosition = new Vector3(340, 0, 0);
             script.BtnNewGame = Button("BtnNewGame", hud.transform, script, "StartNewGame").gameObject;
             script.BtnClose = Button("BtnClose", hud.transform, script, "CloseGame").gameObject;
             script.BtnNewGame.transform.localPosition = new Vector3(400, 0, 0);
@@ -496,7 +497,7 @@ namespace Host
     
         static void Grila()
         {
-            Common common = GameScene();
+            Common common = GameScene(false);
             Script<ExGrilaScript>("ExGrila", common.Canvas);
             Label("Intrebare", common.Canvas, "", 0, 250);
             var grid = Obj("Grila", common.Canvas);
@@ -525,7 +526,7 @@ namespace Host
 
         static void Ecuatie()
         {
-            Common common = GameScene();
+            Common common = GameScene(false);
             var exercise = Script<ExercitiuEcuatie>("ExercitiuEcuatie", common.Canvas);
             exercise.validateButtonPlay = Sprite("Btn Valideaza");
             exercise.validateButtonCorrect = Sprite("Btn Valideaza Corect");
@@ -536,7 +537,7 @@ namespace Host
 
         static void Bani()
         {
-            Common common = GameScene();
+            Common common = GameScene(false);
             var exercise = Script<ExercitiuEcuatieBani>("ExercitiuEcuatieBani", common.Canvas);
             exercise.validateButtonPlay = Sprite("Btn Valideaza");
             exercise.validateButtonCorrect = Sprite("Btn Valideaza Corect");

@@ -101,6 +101,15 @@ public class ExerciseTests
             Assert.Equal("Harta", Play.Scene);
         }
         Assert.Equal(6, done.Count);
+        play.Do("click BtnExercitii", "click BtnExercitii", "click BtnExercitii");
+        Answer(play, true);
+        play.Do("click Inainte");
+        Assert.Equal("Harta", Play.Scene);
+        play = Play.ToBank();
+        play.Do("click BtnExercitii", "click BtnExercitii");
+        Answer(play, false);
+        play.Do("click Inainte");
+        Assert.Equal("Banca", Play.Scene);
 
         play = Play.Begin("Fata", "Complex");
         var operations = new HashSet<string>();
