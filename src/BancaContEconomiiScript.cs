@@ -102,7 +102,7 @@ public class BancaContEconomiiScript : MonoBehaviour {
                 decimal tmpSuma = (decimal)0;
                 // When parsing fails tmpSuma stays 0, so the digit is still passed to the checks
                 // below.
-                decimal.TryParse(sumaText + btn, out tmpSuma);
+                decimal.TryParse(sumaText + btn, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out tmpSuma);
                 // Values of 10000 or more are refused, which keeps the amount to at most four
                 // whole digits.
                 if (tmpSuma < 10000)
@@ -154,7 +154,7 @@ public class BancaContEconomiiScript : MonoBehaviour {
         }
 
         // An amount that cannot be parsed becomes 0, which Deposit then refuses.
-        decimal.TryParse(sumaText, out suma);
+        decimal.TryParse(sumaText, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out suma);
         // An amount above the balance turns red, and isError blocks Deposit.
         if (suma > GameControl.instance.data.Bani)
         {

@@ -125,7 +125,7 @@ public class BancaSchimbValutarScript : MonoBehaviour
                 // If the text cannot be parsed, the value is 0, and the digit is still checked
                 // against the limit.
                 decimal valoareNoua = 0;
-                decimal.TryParse(sumaText + btn, out valoareNoua);
+                decimal.TryParse(sumaText + btn, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out valoareNoua);
                 // Amounts are kept under 10000 euro.
                 if (valoareNoua < 10000)
                 {
@@ -139,7 +139,7 @@ public class BancaSchimbValutarScript : MonoBehaviour
                 }
                 break;
         }
-        decimal.TryParse(sumaText, out suma);
+        decimal.TryParse(sumaText, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out suma);
         // 12.35 EUR at a rate of 4.97 gives 61.3795, shown as 61.38 lei.
         sumaRON = Math.Round(suma * GameConfig.RONEUR, 2, MidpointRounding.AwayFromZero);
         if (suma > GameControl.instance.data.BaniEUR)

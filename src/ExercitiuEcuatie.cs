@@ -170,7 +170,7 @@ public class ExercitiuEcuatie : MonoBehaviour
             default:
                 {
                     decimal curSuma = 0;
-                    decimal.TryParse(sumaText + btn, out curSuma);
+                    decimal.TryParse(sumaText + btn, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out curSuma);
                     // Caps the typed value below 10000 and allows at most two digits after the
                     // point; with "3.14", idx is sumaText.Length - 3 and more digits are refused.
                     if (curSuma < 10000)
@@ -215,7 +215,7 @@ public class ExercitiuEcuatie : MonoBehaviour
             if (input.text != string.Empty)
             {
                 decimal response = 0;
-                decimal.TryParse(input.text, out response);
+                decimal.TryParse(input.text, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out response);
                 // The answer is compared as a decimal, so "7" and "7.00" both count; text that
                 // fails to parse becomes 0.
                 if (response == result)

@@ -207,7 +207,7 @@ public class ExercitiuEcuatieBani : MonoBehaviour
             default:
                 {
                     decimal curSuma = 0;
-                    decimal.TryParse(sumaText + btn, out curSuma);
+                    decimal.TryParse(sumaText + btn, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out curSuma);
                     if (curSuma < 10000)
                     {
 
@@ -246,7 +246,7 @@ public class ExercitiuEcuatieBani : MonoBehaviour
             if (input.text != string.Empty)
             {
                 decimal response = 0;
-                decimal.TryParse(input.text, out response);
+                decimal.TryParse(input.text, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out response);
                 Debug.LogWarning("response: " + response);
                 // Totals of one unit or more are entered as written; totals below one are entered
                 // in hundredths, so 0.65 expects 65.

@@ -162,5 +162,10 @@ public class BankTests
         play.Do("click Schimba");
         Assert.Equal(10, Play.Data.BaniEUR);
         Assert.Equal(95, Play.Data.Bani);
+
+        Play.InCulture("ro-RO", () => play.Do("click del", "click del", "click 1", "click .", "click 5"));
+        Assert.Equal("6,75", Play.Text("ValoareRON"));
+        play.Do("click Schimba");
+        Assert.Equal(8.5m, Play.Data.BaniEUR);
     }
 }

@@ -123,6 +123,9 @@ public class ExerciseTests
         }
         Assert.Equal(4, operations.Count);
         Answer(play, true);
+        for (int round = 0; round < 500 && !(Play.Scene == "Bani" && Solution() % 1 != 0); round++)
+            play.Do("scene Bani");
+        Play.InCulture("ro-RO", () => Answer(play, true));
     }
 
     [Fact]

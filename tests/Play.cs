@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Host;
@@ -66,6 +67,21 @@ public sealed class Play
         foreach (string command in commands)
             Host.Execute(command);
         return Log.Skip(from).ToList();
+    }
+
+    /// <summary>Runs <paramref name="act"/> as on a device set to <paramref name="culture"/>.</summary>
+    public static void InCulture(string culture, Action act)
+    {
+        CultureInfo before = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo(culture);
+        try
+        {
+            act();
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = before;
+        }
     }
 
     public static GameData Data
