@@ -9,9 +9,11 @@ public class MagazinScript : MonoBehaviour {
 	public GameObject BuySellWindow;
 
 	private BuySellWindowScript messageWindowThing;
+	private bool selling;
 
     /// <summary>
-    /// Static so the pending purchase survives the scene change to the POS screen and back.
+    /// Static so the pending purchase survives the scene change to the POS screen and back; a sale
+    /// is kept as a negative number of units.
     /// </summary>
     public static int AccessoryNumber;
     public static int Units;
@@ -89,6 +91,7 @@ public class MagazinScript : MonoBehaviour {
 		{
             GameObject window = Instantiate<GameObject>(BuySellWindow);
             messageWindowThing = window.GetComponent<BuySellWindowScript>();
+            selling = !buy;
 			messageWindowThing.Message = (buy) ? "Cumpara " : "Vinde ";
 			// Numbers 1 and 2 are the two consumables, chosen by the player's gender row; 3 and
 			// above are accessories.
@@ -118,7 +121,7 @@ public class MagazinScript : MonoBehaviour {
 	public void ShowPOS()
 	{
 		AccessoryNumber = messageWindowThing.AccessoryNumber;
-		Units = messageWindowThing.Units;
+		Units = selling ? -messageWindowThing.Units : messageWindowThing.Units;
         UnitPrice = messageWindowThing.UnitPrice;
 
         UtilityScripts.staticChangeScene("MagazinPOS");
@@ -135,7 +138,7 @@ public class MagazinScript : MonoBehaviour {
             GameControl.instance.data.TotalConsumabil[AccessoryNumber-1] += Units;
         
 		// Cost is quantity times unit price, e.g. 4 units at 2.50 takes 10 from the money and adds
-		// 10 to the month's materials.
+		// 10 to the month's materials; a sale's negative units do the reverse.
 		GameControl.instance.data.Bani -= Units * UnitPrice;
         Account accountRON = GameControl.instance.GetAccount(Account.AccountType.Current, Account.CurrencyType.RON);
         accountRON.currentRecord.materiale += Units * UnitPrice;
