@@ -129,9 +129,8 @@ public class AtelierScript : MonoBehaviour {
 
     private void ShowRentMessage()
 	{
-		// The comparison is strict, so a balance exactly equal to the rent goes to the
-		// not-enough-money branch.
-		if (GameConfig.WorkshopRentAmount < GameControl.instance.data.Bani)
+		// A balance exactly equal to the rent can pay it.
+		if (GameConfig.WorkshopRentAmount <= GameControl.instance.data.Bani)
 		{
 			if (MessageWindow != null)
             {
@@ -198,8 +197,11 @@ public class AtelierScript : MonoBehaviour {
 	{
         if (!GameControl.instance.data.isSewingMachineBought)
         {
-			// Buying takes the price straight from Bani with no balance check, so Bani can fall
-			// below zero.
+			// A machine the lei balance cannot pay for is not bought.
+			if (GameControl.instance.data.Bani < GameConfig.SweingMachinePrice)
+			{
+				return;
+			}
 			GameControl.instance.data.Bani -= GameConfig.SweingMachinePrice;
 			GameControl.instance.data.isSewingMachineBought = true;
             Account acc = GameControl.instance.GetAccount(Account.AccountType.Current, Account.CurrencyType.RON);
@@ -241,6 +243,10 @@ public class AtelierScript : MonoBehaviour {
 	{
         if (!GameControl.instance.data.isToolSetBought)
         {
+			if (GameControl.instance.data.Bani < GameConfig.ToolSetPrice)
+			{
+				return;
+			}
 			GameControl.instance.data.Bani -= GameConfig.ToolSetPrice;
 			GameControl.instance.data.isToolSetBought = true;
             Account acc = GameControl.instance.GetAccount(Account.AccountType.Current, Account.CurrencyType.RON);

@@ -118,12 +118,20 @@ public class WorkshopTests
         Assert.Equal("Scenes/Baiat/Atelier/Alege Model", UnityEngine.SceneManagement.SceneManager.GetActiveScene().path);
 
         play = Play.Begin();
-        Play.Data.Bani = 4;
+        Play.Data.Bani = 3;
         play.Do("click Button Continue", "scene Atelier");
         Assert.Equal("Nu ai suficienti bani pentru a plati chiria. Ai nevoie de 4 lei", Play.Text("Message"));
         play.Do("click Button Continue");
         Assert.Equal("Harta", Play.Scene);
-        Assert.Equal(4, Play.Data.Bani);
+        Assert.Equal(3, Play.Data.Bani);
+
+        Play.Data.Bani = 6;
+        play.Do("scene Atelier", "click Button Continue", "click SweingMachine");
+        Assert.Equal((2m, false), (Play.Data.Bani, Play.Data.isSewingMachineBought));
+        play = Play.Begin("Baiat");
+        Play.Data.Bani = 6;
+        play.Do("click Button Continue", "scene Scenes/Baiat/Atelier/Atelier", "click Button Continue", "click ToolSet");
+        Assert.Equal((2m, false), (Play.Data.Bani, Play.Data.isToolSetBought));
     }
 
     [Fact]
