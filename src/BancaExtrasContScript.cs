@@ -385,12 +385,11 @@ public class BancaExtrasContScript : MonoBehaviour
             //Se foloseste pentru a regla fiecare lei pentru a se potrivi cu analitica contului
             if(soldFinal!=GameControl.instance.data.Bani)
             {
-                // If the computed balance is 140 and Bani is 138, diff is 2, so "other" shows -2
-                // and the balance shows 138.
+                // If the computed balance is 140 and Bani is 138, diff is 2, so with nothing else
+                // recorded "other" shows -2 and the balance shows 138.
                 decimal diff = soldFinal - GameControl.instance.data.Bani;
-                // This replaces, not adds to, the recorded "other" amount, so the result is always
-                // Bani.
-                altele = -diff;
+                // The difference is taken off the recorded "other" amount, so the lines sum to Bani.
+                altele -= diff;
                 soldFinal = soldFinal - diff;
             }
 
@@ -405,10 +404,10 @@ public class BancaExtrasContScript : MonoBehaviour
             SetText(SumaSalarii, UtilityScripts.Format(salarii));
             SetText(SumaSchimbValutar, UtilityScripts.Format(schimbValutar));
             //Economii
-            if (economii >= 0)
+            if (economii <= 0)
             {
-                // A positive savings flow is shown in the receipts column; a negative one is shown
-                // in the payments column.
+                // Money put into savings lowers the balance, so a positive savings flow is shown
+                // in the payments column and a negative one in the receipts column.
                 SumaContEconomiiPlati.SetActive(false);
                 SumaContEconomiiIncasari.SetActive(true);
                 SetText(SumaContEconomiiIncasari, UtilityScripts.Format(economii));

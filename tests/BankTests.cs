@@ -113,6 +113,7 @@ public class BankTests
         var play = Play.ToBank();
         play.Do("click CreditButton", "click Button Continue");
         Play.Data.Bani = 190;
+        Play.Account().currentRecord.altele = 5;
         Play.Account().records.Add(new Record { soldInitial = 50, materiale = 4, soldFinal = 46 });
         Play.Account().records.Add(new Record { soldInitial = 46, materiale = 6, produse = 20, soldFinal = 60 });
         play.Do("click StatementButton");
