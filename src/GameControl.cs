@@ -150,7 +150,7 @@ public class GameControl : MonoBehaviour
         try
         {
             BinaryFormatter bf = new BinaryFormatter();
-            FileStream file = File.Create(Application.persistentDataPath + "/gameInfo.dat");
+            using FileStream file = File.Create(Application.persistentDataPath + "/gameInfo.dat");
             bf.Serialize(file, this.data);
             file.Close();
         }
@@ -244,9 +244,9 @@ public class GameControl : MonoBehaviour
                 foreach (Thing product in data.ProductsToSell)
                 {
                     TimeSpan diff = DateTime.Now - product.creationDate;
-                    // Price levels above zero map to level minus one. Level zero maps to 3. The
-                    // check below needs priceIndex > 0, so products at the first level never sell.
-                    int priceIndex = (int)product.priceLevel > 0 ? (int)product.priceLevel - 1 : 3;
+                    // Price levels above zero are kept as they are; level zero counts as 3, the
+                    // middle level. Each level waits for its own MinutesToSell entry, at level - 1.
+                    int priceIndex = (int)product.priceLevel > 0 ? (int)product.priceLevel : 3;
                     // In development the MinutesToSell values are read as seconds, so selling runs
                     // faster during testing.
                     if (!GameConfig.IsDevelopment && priceIndex > 0 && diff.TotalMinutes > GameConfig.MinutesToSell[priceIndex - 1])
