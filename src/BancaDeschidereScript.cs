@@ -125,8 +125,8 @@ public class BancaDeschidereScript : MonoBehaviour
                     text.color = new Color(1, (float)0.6, 0);
                 }
                 ShowNewAccountMessage(account);
-                // With NextButton assigned, this condition is true even before RON is opened.
-                if (NextButton != null || ronSelected == true)
+                // Next shows only once RON is open too.
+                if (NextButton != null && ronSelected == true)
                 {
                     NextButton.SetActive(true);
                 }
@@ -183,10 +183,10 @@ public class BancaDeschidereScript : MonoBehaviour
     /// </summary>
     public void CheckAccounts()
     {
-        // Leaves only once RON is open; EUR is required only in the complex level, so RON alone
-        // also passes.
+        // Leaves only once RON is open; EUR is required only in the complex level, so in the
+        // simple level RON alone passes.
         if (ronSelected == true &&
-           ((GameControl.instance.data.Nivel == GameData.NivelType.Complex && eurSelected == true) || eurSelected == false))
+           ((GameControl.instance.data.Nivel == GameData.NivelType.Complex && eurSelected == true) || GameControl.instance.data.Nivel != GameData.NivelType.Complex))
         {
             if (utilityScripts != null)
             {

@@ -31,10 +31,8 @@ public class BankTests
         Assert.Equal(GameConfig.BankInitialOpenAccountsTextComplex, Play.Text("Message"));
         play.Do("click Button Continue", "click CurentEUR", "click Button Continue");
         Assert.EndsWith(" 3EUR", Play.Account(currency: global::Account.CurrencyType.EUR).iban);
-        play.Do("click NextButton");
-        Assert.Equal("Banca Deschidere Cont", Play.Scene);
-        Assert.Equal(GameConfig.BankInitialOpenAccountsTextComplex, Play.Text("Message"));
-        play.Do("click Button Continue", "click CurentRON", "click Button Continue", "click NextButton");
+        Assert.False(Play.Active("NextButton"));
+        play.Do("click CurentRON", "click Button Continue", "click NextButton");
         Assert.Equal("Banca", Play.Scene);
     }
 
