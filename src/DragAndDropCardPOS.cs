@@ -44,9 +44,9 @@ public class DragAndDropCardPOS : MonoBehaviour, IBeginDragHandler, IDragHandler
 
                 Vector2 v2 = Camera.main.WorldToScreenPoint(draggedItem.transform.position);
                 RectTransform rectTransorm = draggedItem.GetComponent<RectTransform>();
-                // Pivot screen x minus the rect width, used as the card's left border; if the
-                // pivot is at the centre this lands one half-width past the edge.
-                Vector2 start2Points = new Vector2(v2.x - rectTransorm.rect.width,0);
+                // Pivot screen x minus the part of the width left of the pivot: the card's left
+                // border.
+                Vector2 start2Points = new Vector2(v2.x - rectTransorm.rect.width * rectTransorm.pivot.x,0);
                 float cardBorder = start2Points.x;
                 Debug.Log("card: " + cardBorder);
 
