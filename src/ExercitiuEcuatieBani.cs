@@ -270,7 +270,7 @@ public class ExercitiuEcuatieBani : MonoBehaviour
                     {
                         {"type","bani"},
                         {"status", "correct"},
-                        {"result", result},
+                        {"result", totalAmount},
                         {"response", response},
                     });
                     btnInainte.gameObject.SetActive(true);
@@ -295,9 +295,9 @@ public class ExercitiuEcuatieBani : MonoBehaviour
 
                     AnalyticsEvent.Custom("exercise", new Dictionary<string, object>
                     {
-                        {"type","ecuatie"},
+                        {"type","bani"},
                         {"status", "error"},
-                        {"result", result},
+                        {"result", totalAmount},
                         {"response", response},
                     });
 
