@@ -361,9 +361,9 @@ public class StabilirePretScript : MonoBehaviour
                     GameControl.instance.data.BaniEUR += sellAmount;
                     accountEUR.currentRecord.produse += sellAmount;
                 }
-                GameControl.instance.Save();
-                // Cleared after saving, so the save still holds the product until the next save.
+                // Cleared before saving, so the save does not hold the sold product any more.
                 GameControl.instance.data.CurrentThing = null;
+                GameControl.instance.Save();
 
                 // Input stays blocked until both the sound finishes and OK is pressed; either
                 // order works.
