@@ -304,11 +304,12 @@ public class UtilityScripts : MonoBehaviour
                 audioSource.clip = soundClip;
                 audioSource.Play();
                 // SoundFinished is scheduled for the clip length. Stopping early by a second click
-                // does not cancel this pending Invoke.
+                // cancels this pending Invoke.
                 Invoke("SoundFinished", soundClip.length);
             }
             else
             {
+                CancelInvoke();
                 SoundFinished();
             }
         }
