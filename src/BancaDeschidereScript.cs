@@ -186,7 +186,7 @@ public class BancaDeschidereScript : MonoBehaviour
         // Leaves only once RON is open; EUR is required only in the complex level, so in the
         // simple level RON alone passes.
         if (ronSelected == true &&
-           ((GameControl.instance.data.Nivel == GameData.NivelType.Complex && eurSelected == true) || GameControl.instance.data.Nivel != GameData.NivelType.Complex))
+           (GameControl.instance.data.Nivel != GameData.NivelType.Complex || eurSelected == true))
         {
             if (utilityScripts != null)
             {
