@@ -45,7 +45,6 @@ public class ExercitiuEcuatieBani : MonoBehaviour
     public GameObject moneda3;
     public GameObject moneda4;
     string formula;
-    decimal result;
     Button btnInainte;
     bool gameCompleted;
     string sumaText;
