@@ -83,26 +83,26 @@ public class StabilirePretScript : MonoBehaviour
         Thing t = GameControl.instance.data.CurrentThing;
         if(t != null)
         {
-            decimal matcheltCost = 0;
-            matcheltCost += t.nrConsumabil1 * GameConfig.PretConsumabil[0];
-            matcheltCost += t.nrConsumabil2 * GameConfig.PretConsumabil[1];
-            decimal matcheltCostAccesory = t.nrAccesorii * GameConfig.PretAccesoriu;
+            decimal materialeCost = 0;
+            materialeCost += t.nrConsumabil1 * GameConfig.PretConsumabil[0];
+            materialeCost += t.nrConsumabil2 * GameConfig.PretConsumabil[1];
+            decimal accesoriiCost = t.nrAccesorii * GameConfig.PretAccesoriu;
 
 		    // Each overhead is a percentage of materials plus accessories, computed before
 		    // rounding those sums.
-		    decimal creatieCost = (matcheltCost + matcheltCostAccesory) * GameConfig.PretCreatieProcent/100;
-		    decimal salariiCost = (matcheltCost + matcheltCostAccesory) * GameConfig.PretSalariiProcent/100;
-		    decimal alteleCost = (matcheltCost + matcheltCostAccesory) * GameConfig.PretAlteleProcent/100;
+		    decimal creatieCost = (materialeCost + accesoriiCost) * GameConfig.PretCreatieProcent/100;
+		    decimal salariiCost = (materialeCost + accesoriiCost) * GameConfig.PretSalariiProcent/100;
+		    decimal alteleCost = (materialeCost + accesoriiCost) * GameConfig.PretAlteleProcent/100;
 
             // Parts are rounded one by one, so the total is the sum of the shown whole numbers and
             // can differ from rounding the unrounded total.
-            matcheltCost = Math.Round(matcheltCost);
-            matcheltCostAccesory = Math.Round(matcheltCostAccesory);
+            materialeCost = Math.Round(materialeCost);
+            accesoriiCost = Math.Round(accesoriiCost);
             creatieCost = Math.Round(creatieCost);
             salariiCost = Math.Round(salariiCost);
             alteleCost = Math.Round(alteleCost);
 
-            totalCost = matcheltCost + matcheltCostAccesory + creatieCost + salariiCost + alteleCost;
+            totalCost = materialeCost + accesoriiCost + creatieCost + salariiCost + alteleCost;
 
 		    // Base selling price is cost plus 20 percent, e.g. a cost of 100 gives 120.
 		    decimal gainAmount = totalCost * 1.2m;
@@ -132,11 +132,11 @@ public class StabilirePretScript : MonoBehaviour
             decimal pretEUR2 = Math.Ceiling(pretRON2 / GameConfig.RONEUR);
 
             string formatString = UtilityScripts.IsEasy()?"{0:0}":"{0:0.00}";
-		    Text matcheltCostText = GameObject.Find ("Materiale Cost").GetComponent<Text>();
-		    matcheltCostText.text = string.Format(formatString, matcheltCost);
+		    Text materialeCostText = GameObject.Find ("Materiale Cost").GetComponent<Text>();
+		    materialeCostText.text = string.Format(formatString, materialeCost);
 
-		    Text matcheltCostAccesoryText = GameObject.Find ("Accesorii Cost").GetComponent<Text>();
-		    matcheltCostAccesoryText.text = string.Format(formatString, matcheltCostAccesory);
+		    Text accesoriiCostText = GameObject.Find ("Accesorii Cost").GetComponent<Text>();
+		    accesoriiCostText.text = string.Format(formatString, accesoriiCost);
 
 		    Text creatieText = GameObject.Find ("Creatie Cost").GetComponent<Text>();
 		    creatieText.text = string.Format(formatString, creatieCost);
