@@ -35,10 +35,10 @@ public class AtelierAlegeModelScript : MonoBehaviour {
                 {
                     // Labels are named Model{1..3}Consumabil{1..2}Valoare, one-based, while the
                     // loops are zero-based.
-                    GameObject consum2 = GameObject.Find(string.Format("Model{0}Consumabil{1}Valoare", i + 1, j + 1));
-                    if (consum2 != null)
+                    GameObject consumabilValoare = GameObject.Find(string.Format("Model{0}Consumabil{1}Valoare", i + 1, j + 1));
+                    if (consumabilValoare != null)
                     {
-                        Text txtValue = consum2.GetComponent<Text>();
+                        Text txtValue = consumabilValoare.GetComponent<Text>();
                         if (txtValue != null)
                         {
                             int need = GameConfig.Necesar[gender].Model[i].Consumabil[j];

@@ -180,8 +180,8 @@ public class AtelierScript : MonoBehaviour {
 		// compares rent with money.
 		GameControl.instance.data.Bani -= GameConfig.WorkshopRentAmount;
 		GameObject interfata = GameObject.Find("Interfata");
-		InterfaceScript tmpI = interfata.GetComponent<InterfaceScript>();
-		tmpI.UpdateInterface();
+		InterfaceScript interfaceScript = interfata.GetComponent<InterfaceScript>();
+		interfaceScript.UpdateInterface();
 		GameControl.instance.data.isRentPaid = true;
         Account acc = GameControl.instance.GetAccount(Account.AccountType.Current, Account.CurrencyType.RON);
         // The rent is booked in the current RON account record so the statement stays in step with

@@ -49,10 +49,10 @@ public class BancaDeschidereScript : MonoBehaviour
     {
         // The RON and EUR handlers call utilityScripts without a null check, so this object must
         // exist in the scene.
-        GameObject ExtreReferinta = GameObject.Find("UtilityScripts");
-        if (ExtreReferinta!=null)
+        GameObject utilityScriptsObject = GameObject.Find("UtilityScripts");
+        if (utilityScriptsObject!=null)
         {
-            utilityScripts = ExtreReferinta.GetComponent<UtilityScripts>();
+            utilityScripts = utilityScriptsObject.GetComponent<UtilityScripts>();
         }
         // Next stays hidden until the required accounts have been opened.
         if (NextButton != null) { NextButton.SetActive(false); }

@@ -43,10 +43,10 @@ public class DragAndDropCardPOS : MonoBehaviour, IBeginDragHandler, IDragHandler
                 draggedItem.transform.position = target;
 
                 Vector2 v2 = Camera.main.WorldToScreenPoint(draggedItem.transform.position);
-                RectTransform rectTransorm = draggedItem.GetComponent<RectTransform>();
+                RectTransform rectTransform = draggedItem.GetComponent<RectTransform>();
                 // Pivot screen x minus the part of the width left of the pivot: the card's left
                 // border.
-                Vector2 start2Points = new Vector2(v2.x - rectTransorm.rect.width * rectTransorm.pivot.x,0);
+                Vector2 start2Points = new Vector2(v2.x - rectTransform.rect.width * rectTransform.pivot.x,0);
                 float cardBorder = start2Points.x;
                 Debug.Log("card: " + cardBorder);
 

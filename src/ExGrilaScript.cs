@@ -11,7 +11,7 @@ using UnityEngine.UI;
 public class ExGrilaScript : MonoBehaviour
 {
     Button btnInainte;
-    string q;
+    string question;
 
     void Start()
     {
@@ -38,7 +38,7 @@ public class ExGrilaScript : MonoBehaviour
         {
             Text txt_intrebare = gm_intrebare.GetComponent<Text>();
             txt_intrebare.text = exGr.question;
-            q = exGr.question;
+            question = exGr.question;
         }
         GameObject gm_resp = GameObject.Find("Raspunsuri");
         if (gm_resp != null)
@@ -213,7 +213,7 @@ public class ExGrilaScript : MonoBehaviour
         {
             {"type","ecuatie"},
             {"status", "correct"},
-            {"question", q},
+            {"question", question},
         });
     }
 
@@ -225,7 +225,7 @@ public class ExGrilaScript : MonoBehaviour
         {
             {"type","ecuatie"},
             {"status", "error"},
-            {"question", q},
+            {"question", question},
         });
     }
 }

@@ -372,12 +372,12 @@ public class GameControl : MonoBehaviour
         data.Bani -= GameConfig.WorkshopRentAmount;
 
         // update value in account
-        Account InSoldInitial = GetAccount(Account.AccountType.Current, Account.CurrencyType.RON);
-        if (InSoldInitial != null)
+        Account accountRON = GetAccount(Account.AccountType.Current, Account.CurrencyType.RON);
+        if (accountRON != null)
         {
-            if (InSoldInitial.currentRecord == null)
-                InSoldInitial.currentRecord = new Record();
-            InSoldInitial.currentRecord.chirie = GameConfig.WorkshopRentAmount;
+            if (accountRON.currentRecord == null)
+                accountRON.currentRecord = new Record();
+            accountRON.currentRecord.chirie = GameConfig.WorkshopRentAmount;
             Save();
         }
     }

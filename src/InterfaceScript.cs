@@ -157,10 +157,10 @@ public class InterfaceScript : MonoBehaviour
         // updates but is not visible.
         if (GameControl.instance.data.IsSimple())
         {
-            GameObject bupObj = GameObject.Find("Bara Bani EUR");
-            if (bupObj != null)
+            GameObject baraBaniEURObj = GameObject.Find("Bara Bani EUR");
+            if (baraBaniEURObj != null)
             {
-                bupObj.SetActive(false);
+                baraBaniEURObj.SetActive(false);
             }
 
         }

@@ -8,7 +8,7 @@ using UnityEngine.Assertions;
 public class MagazinScript : MonoBehaviour {
 	public GameObject BuySellWindow;
 
-	private BuySellWindowScript messageWindowThing;
+	private BuySellWindowScript buySellWindowScript;
 	private bool selling;
 
     /// <summary>
@@ -70,7 +70,7 @@ public class MagazinScript : MonoBehaviour {
 		Debug.LogWarning("BuyConsumable: " + number);
         // Only one buy/sell window may be open at a time; the reference is not cleared here, so
         // once a window has been opened no further window opens until the scene reloads.
-        if (messageWindowThing == null)
+        if (buySellWindowScript == null)
         {
             ShowConsumableWindow(number, true);
         }
@@ -78,7 +78,7 @@ public class MagazinScript : MonoBehaviour {
 
     public void SellConsumable(int number)
     {
-        if (messageWindowThing == null)
+        if (buySellWindowScript == null)
         {
             ShowConsumableWindow(number, false);
         }
@@ -90,16 +90,16 @@ public class MagazinScript : MonoBehaviour {
 		if (BuySellWindow != null && number > 0)
 		{
             GameObject window = Instantiate<GameObject>(BuySellWindow);
-            messageWindowThing = window.GetComponent<BuySellWindowScript>();
+            buySellWindowScript = window.GetComponent<BuySellWindowScript>();
             selling = !buy;
-			messageWindowThing.Message = (buy) ? "Cumpara " : "Vinde ";
+			buySellWindowScript.Message = (buy) ? "Cumpara " : "Vinde ";
 			// Numbers 1 and 2 are the two consumables, chosen by the player's gender row; 3 and
 			// above are accessories.
-			messageWindowThing.Message += (number < 3) ? GameConfig.NumeConsumabil[UtilityScripts.IsGirl() ? 0 : 1, number - 1] : "Accesorii";
-			messageWindowThing.AccessoryNumber = number;
-			messageWindowThing.Units = 0;
-			messageWindowThing.UnitPrice = (number < 3) ? GameConfig.PretConsumabil[number - 1] : GameConfig.PretAccesoriu;
-			messageWindowThing.MethodOK += ShowPOS;
+			buySellWindowScript.Message += (number < 3) ? GameConfig.NumeConsumabil[UtilityScripts.IsGirl() ? 0 : 1, number - 1] : "Accesorii";
+			buySellWindowScript.AccessoryNumber = number;
+			buySellWindowScript.Units = 0;
+			buySellWindowScript.UnitPrice = (number < 3) ? GameConfig.PretConsumabil[number - 1] : GameConfig.PretAccesoriu;
+			buySellWindowScript.MethodOK += ShowPOS;
             window.transform.SetParent(transform, false);
 
 			UtilityScripts.PlaySound("14 alege cantitatea", true);
@@ -111,18 +111,18 @@ public class MagazinScript : MonoBehaviour {
 	/// </summary>
 	private void OnDisable() 
 	{
-		if (messageWindowThing)
+		if (buySellWindowScript)
 		{
-			messageWindowThing.MethodOK -= ShowPOS;
+			buySellWindowScript.MethodOK -= ShowPOS;
 		}
 	}
 
 	// Change scene, set parameters
 	public void ShowPOS()
 	{
-		AccessoryNumber = messageWindowThing.AccessoryNumber;
-		Units = selling ? -messageWindowThing.Units : messageWindowThing.Units;
-        UnitPrice = messageWindowThing.UnitPrice;
+		AccessoryNumber = buySellWindowScript.AccessoryNumber;
+		Units = selling ? -buySellWindowScript.Units : buySellWindowScript.Units;
+        UnitPrice = buySellWindowScript.UnitPrice;
 
         UtilityScripts.staticChangeScene("MagazinPOS");
 	}
