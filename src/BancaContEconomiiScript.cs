@@ -29,7 +29,7 @@ public class BancaContEconomiiScript : MonoBehaviour {
     void Start()
     {
         isError = false;
-        suma = (decimal)0;
+        suma = 0;
         sumaText = string.Empty;
         perioada = 1; //luna
         // The slider starts at 1 month, matching DobanziTuDecizi[0] shown by ClearAmounts.
@@ -48,7 +48,7 @@ public class BancaContEconomiiScript : MonoBehaviour {
 
     private void ClearAmounts()
     {
-        suma = (decimal)0;
+        suma = 0;
         sumaText = string.Empty;
         if (Suma != null)
         {
@@ -99,7 +99,7 @@ public class BancaContEconomiiScript : MonoBehaviour {
                 }
                 break;
             default:
-                decimal tmpSuma = (decimal)0;
+                decimal tmpSuma = 0;
                 // When parsing fails tmpSuma stays 0, so the digit is still passed to the checks
                 // below.
                 decimal.TryParse(sumaText + btn, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out tmpSuma);

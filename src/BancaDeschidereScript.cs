@@ -94,7 +94,7 @@ public class BancaDeschidereScript : MonoBehaviour
                 {
                     Text text = RON.GetComponent<Text>();
                     // Orange marks the currency as already opened.
-                    text.color = new Color(1, (float)0.6, 0);
+                    text.color = new Color(1, 0.6f, 0);
                 }
                 ShowNewAccountMessage(account);
                 // In the simple level RON alone unlocks Next; in the complex level EUR must also
@@ -122,7 +122,7 @@ public class BancaDeschidereScript : MonoBehaviour
                 if (EUR != null)
                 {
                     Text text = EUR.GetComponent<Text>();
-                    text.color = new Color(1, (float)0.6, 0);
+                    text.color = new Color(1, 0.6f, 0);
                 }
                 ShowNewAccountMessage(account);
                 // Next shows only once RON is open too.

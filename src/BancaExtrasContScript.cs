@@ -153,9 +153,9 @@ public class BancaExtrasContScript : MonoBehaviour
     private bool isRON;
 
     private Color EnableColor = new Color(1, 1, 1, 1);
-    private Color EnableBorder = new Color((float)0.47, 0.79f, (float)0.16, 1);
-    private Color DisableColor = new Color((float)0.6, (float)0.6, (float)0.6, 1);
-    private Color DisableBorder = new Color((float)0.3, (float)0.51, (float)0.1, 1);
+    private Color EnableBorder = new Color(0.47f, 0.79f, 0.16f, 1);
+    private Color DisableColor = new Color(0.6f, 0.6f, 0.6f, 1);
+    private Color DisableBorder = new Color(0.3f, 0.51f, 0.1f, 1);
     #endregion
 
     #region Events

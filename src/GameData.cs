@@ -217,13 +217,13 @@ public class GameData
             go.SetActive(false);
         }
 
-        Bani += (decimal)GameConfig.StarsConvertAmount;
+        Bani += GameConfig.StarsConvertAmount;
         this.stele = 0;
         UpdateStarsAmount();
 
         // convert to money to current account
         Account account = GameControl.instance.GetAccount(Account.AccountType.Current, Account.CurrencyType.RON);
-        account.currentRecord.stelute += (decimal)GameConfig.StarsConvertAmount;
+        account.currentRecord.stelute += GameConfig.StarsConvertAmount;
         GameControl.instance.Save();
     }
     public void UpdateStarsAmount()
@@ -262,7 +262,7 @@ public class GameData
                     Image progressBarImage = ProgressBar.GetComponent<Image>();
                     if (progressBarImage != null)
                     {
-                        progressBarImage.fillAmount = (float)luni/(float)12;
+                        progressBarImage.fillAmount = (float)luni/12;
                     }
 
                 }

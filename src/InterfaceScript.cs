@@ -198,7 +198,7 @@ public class InterfaceScript : MonoBehaviour
 		{
 			// Fills the time bar by months out of twelve, e.g. 3 months gives 0.25; 12 or more
 			// fills it.
-			timp.fillAmount = (float)GameControl.instance.data.Luni/(float)12;
+			timp.fillAmount = (float)GameControl.instance.data.Luni/12;
 		}
 
 		if(consumabil1 != null)
