@@ -54,7 +54,6 @@ public class AtelierDecupeazaSablon : MonoBehaviour {
 		Vector3 mousePosWorldPoint = new Vector3();
 		
 		Camera camera = Camera.main;
-		Event e = Event.current;
 		Vector2 pos = new Vector2();
 		
 		pos.x = Input.mousePosition.x;

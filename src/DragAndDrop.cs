@@ -148,7 +148,6 @@ public class DragAndDrop : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndD
     {
         Vector3 pos;
         Camera cam = Camera.main;
-        Event e = Event.current;
         Vector2 mousePos = new Vector2();
 
         mousePos.x = Input.mousePosition.x;

@@ -120,7 +120,6 @@ public class DragAndDropAccesoriu : MonoBehaviour, IBeginDragHandler, IDragHandl
     {
         Vector3 pos;
         Camera cam = Camera.main;
-        Event e = Event.current;
         Vector2 mousePos = new Vector2();
 
         mousePos.x = Input.mousePosition.x;

@@ -46,8 +46,7 @@ public class DragAndDropCardPOS : MonoBehaviour, IBeginDragHandler, IDragHandler
                 RectTransform rectTransform = draggedItem.GetComponent<RectTransform>();
                 // Pivot screen x minus the part of the width left of the pivot: the card's left
                 // border.
-                Vector2 start2Points = new Vector2(v2.x - rectTransform.rect.width * rectTransform.pivot.x,0);
-                float cardBorder = start2Points.x;
+                float cardBorder = v2.x - rectTransform.rect.width * rectTransform.pivot.x;
                 Debug.Log("card: " + cardBorder);
 
                 GameObject pos = GameObject.Find("POS");
@@ -91,7 +90,6 @@ public class DragAndDropCardPOS : MonoBehaviour, IBeginDragHandler, IDragHandler
         Vector3 pos = new Vector3();
         
         var cam = Camera.main;
-        var e = Event.current;
 
         Vector2 mousePos = new Vector2();
 

@@ -531,10 +531,9 @@ public class UtilityScripts : MonoBehaviour
     /// </summary>
     public static void staticChangeScene(string sceneName, bool additive = false)
     {
-        string screenName = sceneName;
         Dictionary<string, System.Object> dict = new Dictionary<string, System.Object>();
         dict.Add("from_screen", SceneManager.GetActiveScene().name);
-        AnalyticsEvent.ScreenVisit(screenName, dict);
+        AnalyticsEvent.ScreenVisit(sceneName, dict);
 
         lastSceneIndex = SceneManager.GetActiveScene().buildIndex;
 
@@ -551,10 +550,9 @@ public class UtilityScripts : MonoBehaviour
     /// </summary>
     public void changeScene(string sceneName, bool additive = false)
     {
-        string screenName = sceneName;
         Dictionary<string, System.Object> dict = new Dictionary<string, System.Object>();
         dict.Add("from_screen", SceneManager.GetActiveScene().name);
-        AnalyticsEvent.ScreenVisit(screenName, dict);
+        AnalyticsEvent.ScreenVisit(sceneName, dict);
 
         lastSceneIndex = SceneManager.GetActiveScene().buildIndex;
 

@@ -1,7 +1,7 @@
 // Stand-in for Unity's runtime services the scripts call: Debug, Application, Time, Input, the
 // main Camera, Canvas, sound (no sound card: each play prints a line), the Animator (animation
 // events come from data the host gives), particles, physics raycasts (UI scenes have no
-// colliders), JsonUtility, Analytics (a service: events are printed) and the IMGUI Event.
+// colliders), JsonUtility and Analytics (a service: events are printed).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -49,15 +49,6 @@ namespace UnityEngine
     {
         /// <summary>The pointer in screen pixels, set by the host.</summary>
         public static Vector3 mousePosition { get; set; }
-    }
-
-    public sealed class Event
-    {
-        /// <summary>No IMGUI event is being processed outside OnGUI.</summary>
-        public static Event current
-        {
-            get { return null; }
-        }
     }
 
     /// <summary>An orthographic camera centred on the world origin; one canvas pixel is CanvasScale units.</summary>
