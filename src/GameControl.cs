@@ -246,7 +246,7 @@ public class GameControl : MonoBehaviour
                     TimeSpan diff = DateTime.Now - product.creationDate;
                     // Price levels above zero are kept as they are; level zero counts as 3, the
                     // middle level. Each level waits for its own MinutesToSell entry, at level - 1.
-                    int priceIndex = (int)product.priceLevel > 0 ? (int)product.priceLevel : 3;
+                    int priceIndex = (int)product.priceLevel > 0 ? (int)product.priceLevel : (int)GameConfig.PriceLevel.CORRECT;
                     // In development the MinutesToSell values are read as seconds, so selling runs
                     // faster during testing.
                     if (!GameConfig.IsDevelopment && priceIndex > 0 && diff.TotalMinutes > GameConfig.MinutesToSell[priceIndex - 1])
