@@ -82,7 +82,7 @@ public class ExercitiuEcuatie : MonoBehaviour
                     // only happens when result is 1.
                     while (divisible.Count == 0)
                     {
-                        result = rnd.Next(GameConfig.ExercitiuEcuatieComplexLimitaImpartire - 1) + 1;
+                        result = rnd.Next(GameConfig.ExercitiuEcuatieComplexLimitaInmultire - 1) + 1;
                         divisible = GetDivisors(result, false);
                     };
 
