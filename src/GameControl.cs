@@ -249,11 +249,11 @@ public class GameControl : MonoBehaviour
                     int priceIndex = (int)product.priceLevel > 0 ? (int)product.priceLevel : (int)GameConfig.PriceLevel.CORRECT;
                     // In development the MinutesToSell values are read as seconds, so selling runs
                     // faster during testing.
-                    if (!GameConfig.IsDevelopment && priceIndex > 0 && diff.TotalMinutes > GameConfig.MinutesToSell[priceIndex - 1])
+                    if (!GameConfig.IsDevelopment && diff.TotalMinutes > GameConfig.MinutesToSell[priceIndex - 1])
                     {
                         productsToRemove.Add(product);
                     }
-                    else if (GameConfig.IsDevelopment && priceIndex > 0 && diff.TotalSeconds > GameConfig.MinutesToSell[priceIndex - 1])
+                    else if (GameConfig.IsDevelopment && diff.TotalSeconds > GameConfig.MinutesToSell[priceIndex - 1])
                     {
                         productsToRemove.Add(product);
                     }
